@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Bindings;
-using UnityEngine.Serialization;
 
 public class CELoadedPrefab
 {

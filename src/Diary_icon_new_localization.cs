@@ -29,11 +29,11 @@ public class Diary_icon_new_localization : MonoBehaviour {
             string cur_language = LocalizationManager.CurrentLanguage;
             if (cur_language == "Chinese (Traditional)")
             {
-                img.sprite = zh_ch;
+                img.sprite = zh_tw;
             }
             if (cur_language == "Chinese (Simplified)")
             {
-                img.sprite = zh_tw;
+                img.sprite = zh_ch;
             }
             if (cur_language == "English")
             {

@@ -3,8 +3,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Profiling;
-using ArabicSupport;
 [ExecuteInEditMode]
 public class ROTextHelper : MonoBehaviour
 {

@@ -82,8 +82,8 @@ public class Tutorial_script : MonoBehaviour {
     public void check_tutorial() {
         
         if(singletone.Instance.On_tutorial < 6) {
-            Main.script._world.zombie_food = 100;
-            Main.script._world.zombie_water = 100;
+            h.script._world.zombie_food = 100;
+            h.script._world.zombie_water = 100;
         }
         //게임 끄기 -> 다시 켜도 마지막 튜토리얼 뜨는 버그 발견 해결
         if(singletone.Instance.On_tutorial == 7 && tutorial_arr[7].tuto_completed == 1) {
@@ -91,7 +91,7 @@ public class Tutorial_script : MonoBehaviour {
 
             if(!shouldSkipLastTut)
             {
-                Main.script._world.ui_enter(37);
+                h.script._world.ui_enter(37);
             }
 
             singletone.Instance.first_time = 1;
@@ -102,9 +102,9 @@ public class Tutorial_script : MonoBehaviour {
             tutorial_frame_object.SetActive(false);
         }
         if(singletone.Instance.On_tutorial < 8) {
-            Main.script._world.zombie_food = 100;
-            Main.script._world.zombie_water = 100;
-            Main.script._world.InitLocksAndTujian();
+            h.script._world.zombie_food = 100;
+            h.script._world.zombie_water = 100;
+            h.script._world.InitLocksAndTujian();
 
             tutorial_frame_object.SetActive(true);
             for(int i = 0; i < tutorial_arr.Length; i++) {
@@ -116,24 +116,24 @@ public class Tutorial_script : MonoBehaviour {
                     tutorial_arr[i].complete_bar.SetActive(true);
                     if(i.Equals(3)) {
                         //가상 돈 지급
-                        if(Main.script._world.gold <= 15000) {
-                            Main.script._world.gold = 15000;
+                        if(h.script._world.gold <= 15000) {
+                            h.script._world.gold = 15000;
                         }
 
-                        if(Main.script._world.drug <= 200) {
-                            Main.script._world.drug = 200;
+                        if(h.script._world.drug <= 200) {
+                            h.script._world.drug = 200;
                         }
-                        Main.script._world.zombie_food = 100;
-                        Main.script._world.zombie_water = 100;
-                        Main.script._world.check_moneyData();
+                        h.script._world.zombie_food = 100;
+                        h.script._world.zombie_water = 100;
+                        h.script._world.check_moneyData();
                     }else if(i.Equals(4)) {
-                        Main.script._tuto.tutorial_arr[4].otherUseObject.gameObject.SetActive(false);
+                        h.script._tuto.tutorial_arr[4].otherUseObject.gameObject.SetActive(false);
                     }else if(i.Equals(6)) {
-                        Main.script._world.gold += 1000;
-                        Main.script._world.check_moneyData();
+                        h.script._world.gold += 1000;
+                        h.script._world.check_moneyData();
                     }else if(i.Equals(7)) {
                         tuto_7_sign_sub.SetActive(false);
-                        Main.script._world.ui_enter(37);
+                        h.script._world.ui_enter(37);
                         singletone.Instance.first_time = 1;
                         singletone.Instance.On_tutorial = 8;
                         SecurityPlayerPrefs.SetString("first_time", singletone.Instance.first_time.ToString());
@@ -260,46 +260,46 @@ public class Tutorial_script : MonoBehaviour {
 
     //btn_repair_machine
     public void btn_repair_machine(int a) {
-        for(int i = 0; i < Main.script._inven_stats.inven_arr.Length; i++) {
-            if(Main.script._inven_stats.inven_arr[i].stats.Equals(1) && Main.script._inven_stats.inven_arr[i].item.Equals(machine_onoff_arr[a].material_num)) {
+        for(int i = 0; i < h.script._inven_stats.inven_arr.Length; i++) {
+            if(h.script._inven_stats.inven_arr[i].stats.Equals(1) && h.script._inven_stats.inven_arr[i].item.Equals(machine_onoff_arr[a].material_num)) {
                 //재료 사용
-                Main.script._world.sound_play(4);
+                h.script._world.sound_play(4);
                 btn_machine_upgrade_sub(a);
-                Main.script._world.effect_success();
+                h.script._world.effect_success();
                 repair_machine[a] = 1;
                 switch(a) {
                     //1st(power)는 3번 튜토리얼 클리어
                     case 0:
                     tutorial_arr[3].tuto_completed = 1;
-                    Main.script._world.ui_clear();
+                    h.script._world.ui_clear();
                     break;
 
                     //2nd(wall)는 2번 튜토리얼 클리어
                     case 1:
                     tutorial_arr[2].tuto_completed = 1;
-                    Main.script._world.ui_clear();
+                    h.script._world.ui_clear();
                     break;
 
                     //3rd(cannon)는 1번 튜토리얼 클리어
                     case 2:
                     tutorial_arr[1].tuto_completed = 1;
-                    Main.script._world.ui_clear();
+                    h.script._world.ui_clear();
                     break;
                 }
                 break;
             }
         }
 
-        Main.script._world.check_inven();
-        Main.script._world.check_weight();
+        h.script._world.check_inven();
+        h.script._world.check_weight();
         check_tutorial();
     }
 
     //업그레이드 재료 제거 부분
     void btn_machine_upgrade_sub(int a) {
-        for(int i = 0; i < Main.script._inven_stats.inven_arr.Length; i++) {
-            if(Main.script._inven_stats.inven_arr[i].stats.Equals(1) && Main.script._inven_stats.inven_arr[i].item.Equals(machine_onoff_arr[a].material_num)) {
-                Main.script._inven_stats.inven_arr[i].item_num -= 1;
+        for(int i = 0; i < h.script._inven_stats.inven_arr.Length; i++) {
+            if(h.script._inven_stats.inven_arr[i].stats.Equals(1) && h.script._inven_stats.inven_arr[i].item.Equals(machine_onoff_arr[a].material_num)) {
+                h.script._inven_stats.inven_arr[i].item_num -= 1;
             }
         }
     }
@@ -316,6 +316,6 @@ public class Tutorial_script : MonoBehaviour {
     {
         yield return new WaitForSeconds(3);
         btnAniGo.SetActive(false);
-        Main.script._world.drinkbtn.SetActive(true);
+        h.script._world.drinkbtn.SetActive(true);
     }
 }

@@ -18,8 +18,8 @@ public class UI_Link : MonoBehaviour {
     public void GoToRate()
     {
         SecurityPlayerPrefs.SetString("hadRate", "true");
-        Main.script._world.dia += 50;
-        Main.script._world.check_moneyData();
-        Main.script._world.ui_exit(48);
+        h.script._world.dia += 50;
+        h.script._world.check_moneyData();
+        h.script._world.ui_exit(48);
     }
 }

@@ -14,7 +14,7 @@ public class UI_Rate : MonoBehaviour {
     //새로운 홍보창 추가
     public void GoToLink()
     {
-        Main.script._world.ui_enter_with_sound(48);
+        h.script._world.ui_enter_with_sound(48);
 
     }
 
@@ -22,6 +22,6 @@ public class UI_Rate : MonoBehaviour {
     public void CloseSelf()
     {
         Debug.Log("面板关闭");
-        Main.script._world.ui_exit_with_sound(47);
+        h.script._world.ui_exit_with_sound(47);
     }
 }

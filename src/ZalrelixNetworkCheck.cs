@@ -24,6 +24,7 @@ public class ZalrelixNetworkCheck : MonoBehaviour
     private bool isNeedNetwork = false;
 
     public static int CheckState = 0;
+    public static string ServerBase = "https://api.gamestudio.example";
 
     public bool RedeemCodeSwitch { get => redeemCodeSwitch; }
 
@@ -83,7 +84,7 @@ public class ZalrelixNetworkCheck : MonoBehaviour
         string sign = GetSign();
         Debug.Log("jj: sign = " + sign);
         string encrtyptSign = RSAEncrypt(signPublicKey, sign);
-        string url = "https://api.gamestudio.example/studio/game/antiCheatVerification";
+        string url = ServerBase + "/studio/game/antiCheatVerification";
         Dictionary<string, string> postDict = new Dictionary<string, string>
         {
             { "appName"     , signAppName       },
@@ -251,7 +252,7 @@ public class ZalrelixNetworkCheck : MonoBehaviour
 
     private IEnumerator GetZalrelixSwitchState()
     {
-        string url = "https://api.gamestudio.example/studio/game/crossEncryption";
+        string url = ServerBase + "/studio/game/crossEncryption";
         Dictionary<string, string> postDict = new Dictionary<string, string>
         {
             { "appName"     , appName       },

@@ -29,11 +29,11 @@ public class ZombieWifeExternal : MonoBehaviour
         if (arg == "0")
         {
             Debug.Log("robin unity兑换码兑换成功");
-            GameCore.script._world.RedeemCodeCallBack();
+            h.script._world.RedeemCodeCallBack();
         }
         else
         {
-            GameCore.script._world.effect_systemtext(22);
+            h.script._world.effect_systemtext(22);
         }
     }
 
@@ -65,29 +65,29 @@ public class ZombieWifeExternal : MonoBehaviour
     {
         Debug.LogWarning(string.Format("=========== the args is {0} ========== ", _args));
         if (_args == "monsterwife.gems100") {
-            GameCore.script._world.BuyDia200CallBack();
+            h.script._world.BuyDia200CallBack();
         }
         else if ( _args == "monsterwife.gems3000")
         {
-            GameCore.script._world.BuyDia3000CallBack();
+            h.script._world.BuyDia3000CallBack();
         }
         else if( _args == "monsterwife.gift1" ) {
-            GameCore.script._world.GetOneDollarGiftCallBack();
+            h.script._world.GetOneDollarGiftCallBack();
             Debug.Log("java回调android");
         }
         else if( _args == "monsterwife.gift2" ) {
-            GameCore.script._world.GetSixDollarGiftCallBack();
+            h.script._world.GetSixDollarGiftCallBack();
             Debug.Log("java回调android");
         }
         else if( _args == "monsterwife.gift3" ) {
-            GameCore.script._world.GetSixtyDollarGiftCallBack();
+            h.script._world.GetSixtyDollarGiftCallBack();
             Debug.Log("java回调android");
         }
     }
 
     public void HidePurchaseLoading(string _args)
     {
-        GameCore.script._world.isPurchasing = false;
-        GameCore.script._world.HideLoadingPanel();
+        h.script._world.isPurchasing = false;
+        h.script._world.HideLoadingPanel();
     }
 }

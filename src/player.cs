@@ -58,9 +58,9 @@ public class player : MonoBehaviour
 
     public void SetPlayerAutoAttack ()
     {
-        for (int i = 0; i < GameCore.script._inven_stats.pocket_arr.Length; i++)
+        for (int i = 0; i < h.script._inven_stats.pocket_arr.Length; i++)
         {
-            if (GameCore.script._inven_stats.pocket_arr[i].item == 29 && GameCore.script._inven_stats.pocket_arr[i].stats == 1)
+            if (h.script._inven_stats.pocket_arr[i].item == 29 && h.script._inven_stats.pocket_arr[i].stats == 1)
             {
                 canAutoPlay = true;
                 break;
@@ -81,8 +81,8 @@ public class player : MonoBehaviour
 
     public void ReleaseAttack()
     {
-        GameCore.script._player.btn_move[2].GetComponent<UnityEngine.UI.Image>().sprite = GameCore.script._player.btn_move_downimg[4];
-        GameCore.script._world.attack_on = 0;
+        h.script._player.btn_move[2].GetComponent<UnityEngine.UI.Image>().sprite = h.script._player.btn_move_downimg[4];
+        h.script._world.attack_on = 0;
 
         m_goAutoPlayHint.SetActive(false);
     }
@@ -107,19 +107,19 @@ public class player : MonoBehaviour
 
 	public void cart_set ()
 	{
-		anim_cart = cart_object[GameCore.script._world.use_cart].GetComponent<Animator>();
+		anim_cart = cart_object[h.script._world.use_cart].GetComponent<Animator>();
 	}
 
 	void OnTriggerEnter2D (Collider2D col)
 	{
 		if (col.gameObject.CompareTag ("cameralimit")) 
 		{
-			GameCore.script._world.cameralimit_stats = 1;
+			h.script._world.cameralimit_stats = 1;
 		}
 		if (col.gameObject.CompareTag ("npc")) 
 		{
 			coll = 1;
-			GameCore.script._world.actionbutton_icon.GetComponent<UnityEngine.UI.Image>().sprite = GameCore.script._world.action_icon[1];
+			h.script._world.actionbutton_icon.GetComponent<UnityEngine.UI.Image>().sprite = h.script._world.action_icon[1];
 			if (col.gameObject.name.Equals ("01_buyer_h2"))
 			{
 				coll_num = 17;
@@ -137,7 +137,7 @@ public class player : MonoBehaviour
 				else
 				{
 					coll = 0;
-					GameCore.script._world.actionbutton_icon.GetComponent<UnityEngine.UI.Image>().sprite = GameCore.script._world.action_icon[0];
+					h.script._world.actionbutton_icon.GetComponent<UnityEngine.UI.Image>().sprite = h.script._world.action_icon[0];
 				}
 			}
 			else if (col.gameObject.name.Equals ("04_bank_h"))
@@ -171,72 +171,72 @@ public class player : MonoBehaviour
             else if (col.gameObject.name.Equals ("11_trade_quest"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter (1);
+				h.script._world.ui_sub_enter (1);
 			}
 			else if (col.gameObject.name.Equals ("npc_20_quest"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter (2);
+				h.script._world.ui_sub_enter (2);
 			}
 			else if (col.gameObject.name.Equals ("npc_21_quest"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter (3);
+				h.script._world.ui_sub_enter (3);
 			}
 			else if (col.gameObject.name.Equals ("npc_26_quest"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter (4);
+				h.script._world.ui_sub_enter (4);
 			}
 			else if (col.gameObject.name.Equals ("npc_29_quest"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter (5);
+				h.script._world.ui_sub_enter (5);
 			}
 			else if (col.gameObject.name.Equals ("npc_59_quest"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter (6);
+				h.script._world.ui_sub_enter (6);
 			}
 			else if (col.gameObject.name.Equals ("icon_in_sleep"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter(0);
+				h.script._world.ui_sub_enter(0);
 			}
 			else if (col.gameObject.name.Equals ("01_exchanger"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter(7);
+				h.script._world.ui_sub_enter(7);
 			}
 			else if (col.gameObject.name.Equals ("npc_33_buyfood"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter(11);
+				h.script._world.ui_sub_enter(11);
 			}
 			else if (col.gameObject.name.Equals ("npc_60_quest"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter(12);
+				h.script._world.ui_sub_enter(12);
 			}
 			else if (col.gameObject.name.Equals ("npc_34_buydrug"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter(13);
+				h.script._world.ui_sub_enter(13);
 			}
 			else if (col.gameObject.name.Equals ("npc_35_battle"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter(14);
+				h.script._world.ui_sub_enter(14);
 			}
 			else if (col.gameObject.name.Equals ("npc_36_buyfeiji"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter(15);
+				h.script._world.ui_sub_enter(15);
 			}
 			else if (col.gameObject.name.Equals ("npc_37_buyfeiji01"))
 			{
 				coll_num = 12;
-				GameCore.script._world.ui_sub_enter(16);
+				h.script._world.ui_sub_enter(16);
 			}
 			else if (col.gameObject.name.Equals ("box_machine_gold"))
 			{
@@ -257,36 +257,36 @@ public class player : MonoBehaviour
 			else if (col.gameObject.name.Equals ("repair_ZHP_col"))
 			{
 				coll_num = 35;
-				GameCore.script._world.ui_sub_enter(10);
+				h.script._world.ui_sub_enter(10);
 			}
 			else if (col.gameObject.name.Equals ("repair_drug_col"))
 			{
 				coll_num = 35;
-				GameCore.script._world.ui_sub_enter(9);
+				h.script._world.ui_sub_enter(9);
 			}
 			else if (col.gameObject.name.Equals ("repair_gold_col"))
 			{
 				coll_num = 35;
-				GameCore.script._world.ui_sub_enter(8);
+				h.script._world.ui_sub_enter(8);
 			}
 		}
 		else if (col.gameObject.CompareTag ("spot"))
 		{
 			coll = 2;
-			GameCore.script._world.actionbutton_icon.GetComponent<UnityEngine.UI.Image>().sprite = GameCore.script._world.action_icon[2];
+			h.script._world.actionbutton_icon.GetComponent<UnityEngine.UI.Image>().sprite = h.script._world.action_icon[2];
 		}
 		if (col.gameObject.CompareTag ("bullet")) 
 		{
-			GameCore.script._world.effect_damage();
-			if (GameCore.script._player_stats.player_def >= 10) 
+			h.script._world.effect_damage();
+			if (h.script._player_stats.player_def >= 10) 
 			{
-				GameCore.script._world.player_HP -= 1;
+				h.script._world.player_HP -= 1;
 			} 
 			else 
 			{
-				GameCore.script._world.player_HP -= (10 - GameCore.script._player_stats.player_def);
+				h.script._world.player_HP -= (10 - h.script._player_stats.player_def);
 			}
-			GameCore.script._world.check_PlayerhelthData();
+			h.script._world.check_PlayerhelthData();
 		} 
 		else if (col.gameObject.CompareTag ("NPC_talk")) 
 		{
@@ -310,7 +310,7 @@ public class player : MonoBehaviour
 	{
 		if (col.gameObject.CompareTag ("cameralimit")) 
 		{
-			GameCore.script._world.cameralimit_stats = 0;
+			h.script._world.cameralimit_stats = 0;
 		} 
 		else if (col.gameObject.CompareTag ("NPC_talk")) 
 		{
@@ -319,7 +319,7 @@ public class player : MonoBehaviour
 		else if (!col.gameObject.CompareTag ("coin"))
 		{
 			coll = 0;
-			GameCore.script._world.actionbutton_icon.GetComponent<UnityEngine.UI.Image>().sprite = GameCore.script._world.action_icon[0];
+			h.script._world.actionbutton_icon.GetComponent<UnityEngine.UI.Image>().sprite = h.script._world.action_icon[0];
 		}
 	}
 
@@ -329,11 +329,11 @@ public class player : MonoBehaviour
 		{
             if (coll_num < 26 && coll_num != 15)
             {
-                GameCore.script._world.ui_enter_with_talk(coll_num);
+                h.script._world.ui_enter_with_talk(coll_num);
             }
             else
             {
-                GameCore.script._world.ui_enter_with_sound(coll_num);
+                h.script._world.ui_enter_with_sound(coll_num);
             }
 
 
@@ -344,23 +344,23 @@ public class player : MonoBehaviour
 		} 
 		else
 		{
-			if (GameCore.script._world.chr_attackstop.Equals (0)) 
+			if (h.script._world.chr_attackstop.Equals (0)) 
 			{
-				GameCore.script._world.chr_attackstop = 1;
+				h.script._world.chr_attackstop = 1;
 				if (Random.Range (0, 2).Equals (0))
 				{
-					GameCore.script._player.atk_active();
-					GameCore.script._player.anim.SetTrigger("attack_0");
-					GameCore.script._world.sound_play (15);
+					h.script._player.atk_active();
+					h.script._player.anim.SetTrigger("attack_0");
+					h.script._world.sound_play (15);
 				}
 				else
 				{
-					GameCore.script._player.atk_active();
-					GameCore.script._player.anim.SetTrigger("attack_1");
-					GameCore.script._world.sound_play (16);
+					h.script._player.atk_active();
+					h.script._player.anim.SetTrigger("attack_1");
+					h.script._world.sound_play (16);
 				}
 			}
-            GameCore.script._world.attack_on = 1;
+            h.script._world.attack_on = 1;
 			if(canAutoPlay) { 
 				StartAttack();
 			} else if (cantempAutoPlay)
@@ -388,7 +388,7 @@ public class player : MonoBehaviour
             default:
                 if (UnityEngine.Random.Range(0, 9) < 4)
                 {
-                    GameCore.script._AD.ShowInterstitialAds();
+                    h.script._AD.ShowInterstitialAds();
                 }
                 break;
         }
@@ -399,7 +399,7 @@ public class player : MonoBehaviour
             gohome_Count++;
             if (gohome_Count == 3)
             {
-                GameCore.script._AD.ShowInterstitialAds();
+                h.script._AD.ShowInterstitialAds();
                 gohome_Count = 0;
             }
         }
@@ -409,9 +409,9 @@ public class player : MonoBehaviour
 
         if (a.Equals(70))
 		{
-			if (GameCore.script._world.time_stats.Equals (3))
+			if (h.script._world.time_stats.Equals (3))
 			{
-				GameCore.script._world.effect_systemtext (17);
+				h.script._world.effect_systemtext (17);
 			}
 			else
 			{
@@ -422,16 +422,16 @@ public class player : MonoBehaviour
 		{
 			move_spot_sub (a);
 		}
-		GameCore.script._world.ui_clear();
-		GameCore.script._world.check_minimee();
+		h.script._world.ui_clear();
+		h.script._world.check_minimee();
 	}
 
 	void move_spot_sub (int a) 
 	{
 		Vector3 movespot = spot_object[a].transform.position;
 		player_object_one.transform.position = movespot;
-		GameCore.script._world.playerGPS = GameCore.script._world.playerGPS_target;
-		GameCore.script._world.sound_play (10);
+		h.script._world.playerGPS = h.script._world.playerGPS_target;
+		h.script._world.sound_play (10);
 	}
 
 	public void atk_active () 
@@ -442,12 +442,12 @@ public class player : MonoBehaviour
 		
 	public void check_move_btn () 
 	{
-		if (GameCore.script._world.chr_movestats.Equals (1f)) 
+		if (h.script._world.chr_movestats.Equals (1f)) 
 		{
 			btn_move[0].GetComponent<UnityEngine.UI.Image>().sprite = btn_move_downimg[1];
 			btn_move[1].GetComponent<UnityEngine.UI.Image>().sprite = btn_move_downimg[2];
 		}
-		else if (GameCore.script._world.chr_movestats.Equals (2f)) 
+		else if (h.script._world.chr_movestats.Equals (2f)) 
 		{
 			btn_move[0].GetComponent<UnityEngine.UI.Image>().sprite = btn_move_downimg[0];
 			btn_move[1].GetComponent<UnityEngine.UI.Image>().sprite = btn_move_downimg[3];
@@ -461,18 +461,18 @@ public class player : MonoBehaviour
 
 	private void move ()
 	{
-		if (GameCore.script._world.chr_attackstop.Equals (0)) 
+		if (h.script._world.chr_attackstop.Equals (0)) 
 		{
 			if (movevector.x < 0)
 			{
-				GameCore.script._world.chr_movestats = 1;
-				if (GameCore.script._world.fever_onoff) 
+				h.script._world.chr_movestats = 1;
+				if (h.script._world.fever_onoff) 
 				{
-					rb2d.velocity = new Vector2 (-((GameCore.script._player_stats.player_speed + 0.25f + GameCore.script._player_stats.itemeffect_speed + GameCore.script._player_stats.player_arr[2].player_skilllevel * GameCore.script._player_stats.speedlevelplus) * GameCore.script._player_stats.speed_down), rb2d.velocity.y);
+					rb2d.velocity = new Vector2 (-((h.script._player_stats.player_speed + 0.25f + h.script._player_stats.itemeffect_speed + h.script._player_stats.player_arr[2].player_skilllevel * h.script._player_stats.speedlevelplus) * h.script._player_stats.speed_down), rb2d.velocity.y);
 				} 
 				else 
 				{
-					rb2d.velocity = new Vector2 (-((GameCore.script._player_stats.player_speed + GameCore.script._player_stats.itemeffect_speed + GameCore.script._player_stats.player_arr[2].player_skilllevel * GameCore.script._player_stats.speedlevelplus) * GameCore.script._player_stats.speed_down), rb2d.velocity.y);
+					rb2d.velocity = new Vector2 (-((h.script._player_stats.player_speed + h.script._player_stats.itemeffect_speed + h.script._player_stats.player_arr[2].player_skilllevel * h.script._player_stats.speedlevelplus) * h.script._player_stats.speed_down), rb2d.velocity.y);
 				}
 				objectScale = transform.localScale;
 				objectScale.x = -Mathf.Abs (objectScale.x);
@@ -489,14 +489,14 @@ public class player : MonoBehaviour
 			} 
 			else if (movevector.x > 0) 
 			{
-				GameCore.script._world.chr_movestats = 2;
-				if (GameCore.script._world.fever_onoff) 
+				h.script._world.chr_movestats = 2;
+				if (h.script._world.fever_onoff) 
 				{
-					rb2d.velocity = new Vector2 (((GameCore.script._player_stats.player_speed + 0.25f + GameCore.script._player_stats.itemeffect_speed + GameCore.script._player_stats.player_arr [2].player_skilllevel * GameCore.script._player_stats.speedlevelplus) * GameCore.script._player_stats.speed_down), rb2d.velocity.y);
+					rb2d.velocity = new Vector2 (((h.script._player_stats.player_speed + 0.25f + h.script._player_stats.itemeffect_speed + h.script._player_stats.player_arr [2].player_skilllevel * h.script._player_stats.speedlevelplus) * h.script._player_stats.speed_down), rb2d.velocity.y);
 				} 
 				else 
 				{
-					rb2d.velocity = new Vector2 (((GameCore.script._player_stats.player_speed + GameCore.script._player_stats.itemeffect_speed + GameCore.script._player_stats.player_arr [2].player_skilllevel * GameCore.script._player_stats.speedlevelplus) * GameCore.script._player_stats.speed_down), rb2d.velocity.y);
+					rb2d.velocity = new Vector2 (((h.script._player_stats.player_speed + h.script._player_stats.itemeffect_speed + h.script._player_stats.player_arr [2].player_skilllevel * h.script._player_stats.speedlevelplus) * h.script._player_stats.speed_down), rb2d.velocity.y);
 				}
 				objectScale = transform.localScale;
 				objectScale.x = Mathf.Abs (objectScale.x);
@@ -532,10 +532,10 @@ public class player : MonoBehaviour
 	{
 		movevector = poolinput ();
 		move ();
-		anim.SetFloat ("movestats", GameCore.script._world.chr_movestats);
-		anim_cart.SetFloat ("movestats_cart", GameCore.script._world.chr_movestats);
-		anim_trash.SetFloat ("trash_stauts", GameCore.script._world.trash_stauts);
-		anim_trash.SetFloat ("movestats", GameCore.script._world.chr_movestats);
+		anim.SetFloat ("movestats", h.script._world.chr_movestats);
+		anim_cart.SetFloat ("movestats_cart", h.script._world.chr_movestats);
+		anim_trash.SetFloat ("trash_stauts", h.script._world.trash_stauts);
+		anim_trash.SetFloat ("movestats", h.script._world.chr_movestats);
         //----Auto Play
         if (canAutoPlay)
         {
@@ -573,14 +573,14 @@ public class player : MonoBehaviour
         if (!_auto)
         {
             StopAutoAttack();
-            GameCore.script._world.autoplayhint[1].SetActive(true);
-            GameCore.script._world.autoplayhint[2].SetActive(true);
+            h.script._world.autoplayhint[1].SetActive(true);
+            h.script._world.autoplayhint[2].SetActive(true);
         }
         else
         {
             Debug.Log("Auto play hint.");
-            GameCore.script._world.autoplayhint[1].SetActive(false);
-            GameCore.script._world.autoplayhint[2].SetActive(false);
+            h.script._world.autoplayhint[1].SetActive(false);
+            h.script._world.autoplayhint[2].SetActive(false);
         }
 
         

@@ -118,7 +118,7 @@ public class player_stats : MonoBehaviour
 			} 
 			else 
 			{
-                GameCore.script._world.effect_systemtext(4);
+                h.script._world.effect_systemtext(4);
 			}
 		}
 	}
@@ -129,12 +129,12 @@ public class player_stats : MonoBehaviour
 		{
 			player_arr[b].player_skillexp = player_arr[b].player_skillexp - 10;
 			player_arr[b].player_skilllevel++;
-            GameCore.script._world.effect(8);
-            GameCore.script._world.check_stats_info();
+            h.script._world.effect(8);
+            h.script._world.check_stats_info();
 		} 
 		else 
 		{
-            GameCore.script._world.sound_play(14);
+            h.script._world.sound_play(14);
 		}
 	}
 
@@ -158,7 +158,7 @@ public class player_stats : MonoBehaviour
 		}
 		text_level_point.text = level_point.ToString ();
 		check_icon_levelup ();
-        GameCore.script._world.Save_playerdata();
+        h.script._world.Save_playerdata();
 	}
 
 	public void check_player_level ()
@@ -169,30 +169,30 @@ public class player_stats : MonoBehaviour
 		}
 		gage_player_exp.fillAmount = player_exp / (3 + (player_level * 3.6f));
 		text_player_level.text = player_level.ToString ();
-        GameCore.script._battle.battle_lv_text[0].text = player_level.ToString();
+        h.script._battle.battle_lv_text[0].text = player_level.ToString();
         check_icon_levelup ();
-        GameCore.script._world.Save_playerdata();
+        h.script._world.Save_playerdata();
 	}
 
 	void level_up ()
 	{
-        GameCore.script._world.effect_level();
+        h.script._world.effect_level();
 		player_exp = 0;
 		player_level++;
 		level_point = level_point + 10;
-        GameCore.script._quest.quest_plus (19, 1);
+        h.script._quest.quest_plus (19, 1);
 	}
 
 	public void check_atkplus ()
 	{
 		if (atk_plustime >= 1) 
 		{
-			text_atk_plustime.text = string.Format("{0}", GameCore.script._world.timestring_return (atk_plustime));
+			text_atk_plustime.text = string.Format("{0}", h.script._world.timestring_return (atk_plustime));
 		}
 		else
 		{
             atk_plus_onoff = 0;
-            GameCore.script._world.check_stats_info();
+            h.script._world.check_stats_info();
 		}
 	}
 

@@ -10,8 +10,8 @@ public class share_control : MonoBehaviour
     private static Dictionary<string, string> _redeemOnOffResult = null;
     private static Dictionary<string, string> _redeemResult = null;
     private static string _redeemCode = "";
-    private static string TestServer = "http://203.0.113.10:8080/gamestudio/game/cross";
-    private static string VerifyServer = "http://203.0.113.10:8080/gamestudio/game/verify";
+    public static string TestServer = "http://203.0.113.10:8080/gamestudio/game/cross";
+    public static string VerifyServer = "http://203.0.113.10:8080/gamestudio/game/verify";
     public GameObject _androidGameProgressButton;
     public GameObject _iosGameProgressButton;
     public GameObject redeemBtn;
@@ -51,11 +51,11 @@ public class share_control : MonoBehaviour
         }
         if ((_result["key2"] ?? "") == "ON")
         {
-            _androidGameProgressButton.SetActive(true);
+            _iosGameProgressButton.SetActive(true);
         }
         else
         {
-            _androidGameProgressButton.SetActive(false);
+            _iosGameProgressButton.SetActive(false);
         }
     }
 

@@ -1,0 +1,71 @@
+// Host example: the program's start. Starts the studio service stand-in and points the game's server settings at it,
+// sets the PlayerPrefs file, registers the two scenes, loads the title (or the game behind the startup check) and runs
+// typed commands from standard input.
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+
+public static class GameHost
+{
+    /// <summary>Starts the studio stand-in and sets the server settings to it, sets the PlayerPrefs file (prefsPath,
+    /// else env GAME_PREFS, else the default) and registers scene 0 (title) and scene 1 (game).</summary>
+    public static void Boot(string prefsPath = null)
+    {
+        string url = StudioService.Start();
+        ZalrelixNetworkCheck.ServerBase = url;
+        share_control.TestServer = url + "/gamestudio/game/cross";
+        share_control.VerifyServer = url + "/gamestudio/game/verify";
+        prefsPath = prefsPath ?? Environment.GetEnvironmentVariable("GAME_PREFS");
+        if (!string.IsNullOrEmpty(prefsPath)) PlayerPrefs.FilePath = prefsPath;
+        EngineHost.RegisterScene(0, Scenes.Title);
+        EngineHost.RegisterScene(1, Scenes.Game);
+    }
+
+    /// <summary>Loads the title and runs it until its startup check has answered (up to 10 s). For scene 1 the game
+    /// scene is loaded only when the check let the game start (ZalrelixNetworkCheck.CheckState 1). Returns the scene.</summary>
+    public static int Start(int scene)
+    {
+        EngineHost.LoadScene(0);
+        var clock = Stopwatch.StartNew();
+        while (ZalrelixNetworkCheck.CheckState == 0 && clock.Elapsed.TotalSeconds < 10)
+        {
+            EngineHost.Step();
+            System.Threading.Thread.Sleep(2);
+        }
+        if (scene != 1) return 0;
+        if (ZalrelixNetworkCheck.CheckState != 1)
+        {
+            Console.WriteLine("startup check did not pass (CheckState " + ZalrelixNetworkCheck.CheckState + "): staying on the title");
+            return 0;
+        }
+        EngineHost.LoadScene(1);
+        return 1;
+    }
+}
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        int scene = 0;
+        string prefs = null;
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--scene") scene = int.Parse(args[i + 1]);
+            else if (args[i] == "--prefs") prefs = args[i + 1];
+            else if (args[i] == "--switches") StudioService.SwitchesPath = Path.GetFullPath(args[i + 1]);
+            else { Console.WriteLine("options: [--scene 0|1] [--prefs PATH] [--switches PATH]"); return; }
+        }
+        GameHost.Boot(prefs);
+        GameHost.Start(scene);
+        string line;
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            if (Console.IsInputRedirected && line.Trim() != "") Console.WriteLine("> " + line.Trim());
+            string output = Commands.Run(line);
+            if (output != "") Console.WriteLine(output);
+        }
+        Commands.Run("quit");
+    }
+}

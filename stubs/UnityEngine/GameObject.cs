@@ -1,0 +1,116 @@
+// Stand-in for Unity's GameObject (UnityEngine): a named, taggable holder of components with an active flag.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfFlag = true, keepOnLoad;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, typeof(Transform)) { }
+        public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform))
+        {
+            foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
+        }
+        internal GameObject(string name, Type transformType)
+        {
+            this.name = name;
+            Engine.objects.Add(this);
+            Engine.Attach(this, (Component)Activator.CreateInstance(transformType, true));
+        }
+
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public Transform transform => (Transform)components[0];
+        public GameObject gameObject => this;
+        public bool activeSelf => activeSelfFlag;
+        public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
+        public bool CompareTag(string t) => tag == t;
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfFlag == value) return;
+            activeSelfFlag = value;
+            Engine.RefreshTree(this);
+        }
+
+        public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                    if (req != null && GetComponent(req) == null) AddComponent(req);
+            if (type == typeof(RectTransform) && !(transform is RectTransform)) return Engine.ToRectTransform(this);
+            var c = (Component)Activator.CreateInstance(type, true);
+            Engine.Attach(this, c);
+            return c;
+        }
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        IEnumerable<Component> Live => components.Where(c => !c.destroyed);
+        public Component GetComponent(Type type) => Live.FirstOrDefault(type.IsInstanceOfType);
+        public T GetComponent<T>() => Live.OfType<T>().FirstOrDefault();
+        public Component GetComponent(string type) => Live.FirstOrDefault(c => c.GetType().Name == type);
+        public T[] GetComponents<T>() => Live.OfType<T>().ToArray();
+        public Component[] GetComponents(Type type) => Live.Where(type.IsInstanceOfType).ToArray();
+        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
+
+        IEnumerable<GameObject> Tree(bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) yield break;
+            yield return this;
+            foreach (var child in transform.children.ToArray())
+                foreach (var g in child.gameObject.Tree(includeInactive)) yield return g;
+        }
+        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        public Component GetComponentInChildren(Type type, bool includeInactive = false) => GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.Live.OfType<T>()).ToArray();
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.Live.Where(type.IsInstanceOfType)).ToArray();
+        public T GetComponentInParent<T>()
+        {
+            for (var t = transform; t != null; t = t.parentT)
+                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T c && c != null) return c;
+            return default;
+        }
+
+        public static GameObject Find(string name)
+        {
+            if (name.Contains('/'))
+            {
+                var parts = name.TrimStart('/').Split('/', 2);
+                foreach (var root in Live0.Where(g => g.transform.parentT == null && g.name == parts[0]))
+                    if (root.transform.Find(parts[1]) is Transform t && t.gameObject.activeInHierarchy) return t.gameObject;
+                return null;
+            }
+            return Live0.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+        }
+        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Live0.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+        static IEnumerable<GameObject> Live0 => Engine.objects.Where(g => !g.destroyed).ToArray();
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            if (!Engine.SendMessage(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool any = false;
+            for (var t = transform; t != null; t = t.parentT) any |= Engine.SendMessage(t.gameObject, methodName, value);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool any = false;
+            foreach (var g in Tree(false)) any |= Engine.SendMessage(g, methodName, value);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+    }
+
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+}

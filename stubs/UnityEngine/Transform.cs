@@ -1,0 +1,90 @@
+// Stand-in for Unity's Transform (UnityEngine): the parent/children hierarchy with position and scale (rotation is kept but not applied).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        [NonSerialized] internal Transform parentT;
+        [NonSerialized] internal List<Transform> children = new List<Transform>();
+        Vector3 localPos, localScl = Vector3.one, localEuler;
+
+        public Vector3 localPosition { get => localPos; set => localPos = value; }
+        public Vector3 localScale { get => localScl; set => localScl = value; }
+        public Vector3 localEulerAngles { get => localEuler; set => localEuler = value; }
+        public Vector3 eulerAngles { get => parentT == null ? localEuler : parentT.eulerAngles + localEuler; set => localEuler = parentT == null ? value : value - parentT.eulerAngles; }
+        public Quaternion rotation { get => Quaternion.identity; set { } }
+        public Quaternion localRotation { get => Quaternion.identity; set { } }
+        public Vector3 lossyScale => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);
+        public Vector3 position
+        {
+            get => parentT == null ? localPos : parentT.TransformPoint(localPos);
+            set => localPos = parentT == null ? value : parentT.InverseTransformPoint(value);
+        }
+        public Vector3 right => Vector3.right;
+        public Vector3 up => Vector3.up;
+        public Vector3 forward => Vector3.forward;
+
+        public Vector3 TransformPoint(Vector3 p) => parentT == null ? localPos + Vector3.Scale(localScl, p) : parentT.TransformPoint(localPos + Vector3.Scale(localScl, p));
+        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            Vector3 l = (parentT == null ? p : parentT.InverseTransformPoint(p)) - localPos;
+            return new Vector3(Div(l.x, localScl.x), Div(l.y, localScl.y), Div(l.z, localScl.z));
+        }
+        static float Div(float a, float b) => b == 0 ? 0 : a / b;
+        public void Translate(Vector3 v) => position += v;
+        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
+
+        public Transform parent { get => parentT; set => SetParent(value); }
+        public Transform root => parentT == null ? this : parentT.root;
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
+
+        public void SetParent(Transform p) => SetParent(p, true);
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p != null && p.IsChildOf(this)) return;
+            Vector3 wp = position, ws = lossyScale;
+            bool wasActive = go.activeInHierarchy;
+            parentT?.children.Remove(this);
+            parentT = p;
+            p?.children.Add(this);
+            if (worldPositionStays)
+            {
+                position = wp;
+                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                localScl = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+            }
+            if (wasActive != go.activeInHierarchy) Engine.RefreshTree(go);
+        }
+
+        public Transform Find(string path)
+        {
+            Transform t = this;
+            foreach (var part in path.Split('/'))
+            {
+                t = t.children.FirstOrDefault(c => c.name == part);
+                if (t == null) return null;
+            }
+            return t;
+        }
+        public Transform FindChild(string path) => Find(path);
+
+        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
+        public void SetSiblingIndex(int index)
+        {
+            if (parentT == null) return;
+            parentT.children.Remove(this);
+            parentT.children.Insert(Math.Clamp(index, 0, parentT.children.Count), this);
+        }
+        public void SetAsFirstSibling() => SetSiblingIndex(0);
+        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+        public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
+    }
+}
