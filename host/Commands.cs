@@ -5,66 +5,64 @@ using System.Collections;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Commands
 {
-    public const string Help = @"frames N | seconds S              advance time by N frames or S seconds
-send OBJECT METHOD [ARG]           call METHOD on OBJECT's scripts (ARG: int, float or text), as onClick/SendMessage
-click OBJECT                       tap OBJECT's Button (runs its onClick)
-press|release OBJECT [DX DY]       pointer down/up on OBJECT, DX DY from its centre
-drag OBJECT DX DY                  drag the pointer to DX DY from OBJECT's centre
-trigger-enter|trigger-exit OBJECT TAG [NAME]   a collider tagged TAG (named NAME) enters/leaves OBJECT's trigger
-collide OBJECT TAG [NAME]          a collider tagged TAG (named NAME) collides with OBJECT
-state-exit OBJECT                  the state of OBJECT's Animator exits
-key Escape|Tab                     press a key for one frame
-get OBJECT COMPONENT PATH          print a field or property (PATH like inven_arr[3].item)
-set OBJECT COMPONENT PATH VALUE    set a field or property
-text OBJECT | active OBJECT        print OBJECT's Text, or whether it is active
-list [OBJECT]                      list the active objects (under OBJECT)
+    const string Help = @"frames N | seconds S                 advance time
+send OBJECT METHOD [ARG]              call a script method (ARG: int, float or text), as onClick/SendMessage do
+click OBJECT                          tap its Button (onClick)
+press|release OBJECT [DX DY]          pointer down/up at its centre (+DX DY)
+drag OBJECT DX DY                     drag the pointer to its centre + DX DY
+trigger-enter|trigger-exit|collide OBJECT TAG [NAME]   a collider with that tag (and name) touches OBJECT
+state-exit OBJECT                     its Animator's state exits
+key Escape|Tab                        press a key for a frame
+get|set OBJECT COMPONENT PATH [VALUE] a field or property (PATH like inven_arr[3].item)
+text|active OBJECT                    its Text, or whether it is active
+list [OBJECT]                         the active objects (under OBJECT)
 help | quit
-OBJECT is a name (inactive objects too) or a path Parent/Child.";
+OBJECT: a name (inactive objects too) or a path Parent/Child";
 
     const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
-    /// <summary>Runs one command line; returns what it prints ("" for none). Errors are returned, not thrown.</summary>
+    /// <summary>Runs one command line; returns what it prints ("" for none). Errors are returned as "error: ...", not thrown.</summary>
     public static string Run(string line)
     {
         string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (a.Length == 0 || a[0].StartsWith("#")) return "";
-        string Arg(int i) => i < a.Length ? a[i] : null;
+        string A(int i) => i < a.Length ? a[i] : throw new ArgumentException("missing argument (help lists the commands)");
+        string Rest(int i) => i < a.Length ? string.Join(" ", a.Skip(i)) : null;
         try
         {
             switch (a[0])
             {
-                case "frames": EngineHost.Step(int.Parse(Arg(1) ?? "1")); return "";
-                case "seconds": EngineHost.Advance(float.Parse(a[1], Inv)); return "";
-                case "send": return Send(Find(a[1]), a[2], a.Length > 3 ? string.Join(" ", a.Skip(3)) : null);
+                case "frames": EngineHost.Step(int.Parse(Rest(1) ?? "1")); return "";
+                case "seconds": EngineHost.Advance(float.Parse(A(1), Inv)); return "";
+                case "send": return Send(Find(A(1)), A(2), Rest(3));
                 case "click":
-                    var button = Find(a[1]).GetComponent<Button>();
+                    var button = Find(A(1)).GetComponent<Button>();
                     if (!button.IsActive() || !button.interactable) return "error: " + a[1] + " is not active or not interactable";
                     button.onClick.Invoke();
                     return "";
-                case "press": return Pointer<IPointerDownHandler>(a, (h, e) => h.OnPointerDown(e));
-                case "release": return Pointer<IPointerUpHandler>(a, (h, e) => h.OnPointerUp(e));
-                case "drag": return Pointer<IDragHandler>(a, (h, e) => h.OnDrag(e));
-                case "trigger-enter": return Contact(a, "OnTriggerEnter2D", false);
-                case "trigger-exit": return Contact(a, "OnTriggerExit2D", false);
-                case "collide": return Contact(a, "OnCollisionEnter2D", true);
-                case "state-exit": Find(a[1]).GetComponent<Animator>().ExitState(); return "";
+                case "press": return Pointer<IPointerDownHandler>(Find(A(1)), Rest(2), (h, e) => h.OnPointerDown(e));
+                case "release": return Pointer<IPointerUpHandler>(Find(A(1)), Rest(2), (h, e) => h.OnPointerUp(e));
+                case "drag": return Pointer<IDragHandler>(Find(A(1)), A(2) + " " + A(3), (h, e) => h.OnDrag(e));
+                case "trigger-enter": return Contact(Find(A(1)), A(2), Rest(3), "OnTriggerEnter2D");
+                case "trigger-exit": return Contact(Find(A(1)), A(2), Rest(3), "OnTriggerExit2D");
+                case "collide": return Contact(Find(A(1)), A(2), Rest(3), "OnCollisionEnter2D");
+                case "state-exit": Find(A(1)).GetComponent<Animator>().ExitState(); return "";
                 case "key":
-                    EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true));
+                    EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), A(1), true));
                     EngineHost.Step();
                     return "";
-                case "get": return Format(Walk(Find(a[1]), a[2], a[3], null));
-                case "set": Walk(Find(a[1]), a[2], a[3], string.Join(" ", a.Skip(4))); return "";
-                case "text": return Find(a[1]).GetComponent<Text>().text;
+                case "get": return Format(Walk(Find(A(1)), A(2), A(3), null));
+                case "set": Walk(Find(A(1)), A(2), A(3), Rest(4) ?? ""); return "";
+                case "text": return Find(A(1)).GetComponent<Text>().text;
                 case "active":
-                    var go = Find(a[1]);
+                    var go = Find(A(1));
                     return go.activeSelf && !go.activeInHierarchy ? "True (parent inactive)" : go.activeSelf.ToString();
                 case "list":
                     var root = a.Length > 1 ? Find(a[1]).transform : null;
@@ -79,7 +77,7 @@ OBJECT is a name (inactive objects too) or a path Parent/Child.";
         catch (Exception e)
         {
             e = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-            return "error: " + (e is IndexOutOfRangeException && a.Length < 3 ? "missing argument" : e.GetType().Name + ": " + e.Message);
+            return "error: " + (e is ArgumentException ? e.Message : e.GetType().Name + ": " + e.Message + " " + (e.StackTrace ?? "").Split('\n')[0].Trim());
         }
     }
 
@@ -101,53 +99,40 @@ OBJECT is a name (inactive objects too) or a path Parent/Child.";
 
     static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 
+    // Calls METHOD on the object's scripts with the text argument converted to its parameter (none: its default).
     static string Send(GameObject go, string method, string arg)
     {
-        for (int pass = 0; pass < 2; pass++)
-            foreach (var c in go.GetComponents<MonoBehaviour>())
-                foreach (var m in c.GetType().GetMethods(All).Where(m => m.Name == method))
-                {
-                    var p = m.GetParameters();
-                    if (p.Length != (arg == null ? 0 : 1) && (pass == 0 || p.Length > 1)) continue;
-                    object[] args = p.Length == 0 ? new object[0] : new[] { arg == null ? Default(p[0].ParameterType) : Convert(arg, p[0].ParameterType) };
-                    object r = m.Invoke(c, args);
-                    if (r is IEnumerator routine) c.StartCoroutine(routine);
-                    return r == null || r is IEnumerator ? "" : Format(r);
-                }
-        return "error: " + go.name + " has no method " + method;
+        var m = go.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetMethods(All).Where(x => x.Name == method && x.GetParameters().Length < 2)
+            .Select(x => (c, x))).OrderBy(p => p.x.GetParameters().Length != (arg == null ? 0 : 1)).FirstOrDefault();
+        if (m.x == null) return "error: " + go.name + " has no method " + method;
+        var ps = m.x.GetParameters();
+        object r = m.x.Invoke(m.c, ps.Length == 0 ? null : new[] { arg == null ? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) : Convert(arg, ps[0].ParameterType) });
+        if (r is IEnumerator routine) m.c.StartCoroutine(routine);
+        return r == null || r is IEnumerator ? "" : Format(r);
     }
 
-    static object Default(Type t) => t.IsValueType ? Activator.CreateInstance(t) : null;
+    static object Convert(string s, Type t) => t == typeof(string) || t == typeof(object) ? s : t.IsEnum ? Enum.Parse(t, s, true) : System.Convert.ChangeType(s, t, Inv);
 
-    static object Convert(string s, Type t)
+    // Pointer events at OBJECT's centre, or offset by "DX DY".
+    static string Pointer<T>(GameObject go, string offset, Action<T, PointerEventData> call)
     {
-        if (t == typeof(string) || t == typeof(object)) return s;
-        if (t.IsEnum) return Enum.Parse(t, s, true);
-        return System.Convert.ChangeType(s, t, Inv);
-    }
-
-    static string Pointer<T>(string[] a, Action<T, PointerEventData> call)
-    {
-        var go = Find(a[1]);
         var handlers = go.GetComponents<T>();
-        if (handlers.Length == 0) return "error: " + a[1] + " has no " + typeof(T).Name;
-        var offset = a.Length > 3 ? new Vector2(float.Parse(a[2], Inv), float.Parse(a[3], Inv)) : Vector2.zero;
-        var e = new PointerEventData(EventSystem.current) { position = (Vector2)go.transform.position + offset };
+        if (handlers.Length == 0) return "error: " + go.name + " has no " + typeof(T).Name;
+        var d = (offset ?? "0 0").Split(' ');
+        var e = new PointerEventData(EventSystem.current) { position = (Vector2)go.transform.position + new Vector2(float.Parse(d[0], Inv), float.Parse(d[1], Inv)) };
         foreach (var h in handlers) call(h, e);
         return "";
     }
 
-    // A collider tagged TAG and named NAME (default TAG), on a new object at OBJECT's place, touches OBJECT.
-    static string Contact(string[] a, string message, bool collision)
+    // A collider tagged tag and named name (default: the tag), on a new object at the target's place, touches the target.
+    static string Contact(GameObject target, string tag, string name, string message)
     {
-        var target = Find(a[1]);
-        if (!target.activeInHierarchy) return "error: " + a[1] + " is not active";
-        var other = new GameObject(a.Length > 3 ? a[3] : a[2]);
-        other.tag = a[2];
+        if (!target.activeInHierarchy) return "error: " + target.name + " is not active";
+        var other = new GameObject(name ?? tag) { tag = tag };
         other.transform.position = target.transform.position;
         var collider = other.AddComponent<CircleCollider2D>();
-        collider.isTrigger = !collision;
-        target.SendMessage(message, collision ? new Collision2D { collider = collider } : collider, SendMessageOptions.DontRequireReceiver);
+        collider.isTrigger = message != "OnCollisionEnter2D";
+        target.SendMessage(message, collider.isTrigger ? collider : new Collision2D { collider = collider }, SendMessageOptions.DontRequireReceiver);
         UnityEngine.Object.Destroy(other);
         return "";
     }
@@ -155,7 +140,8 @@ OBJECT is a name (inactive objects too) or a path Parent/Child.";
     // Follows PATH (fields or properties, [i] for elements) from OBJECT's COMPONENT; sets the last one to value unless it is null.
     static object Walk(GameObject go, string component, string path, string value)
     {
-        object o = go.GetComponent(component) ?? (object)(component == "GameObject" ? go : throw new ArgumentException(go.name + " has no " + component));
+        object o = component == "GameObject" ? go : go.GetComponents<Component>().FirstOrDefault(c => Is(c.GetType(), component))
+            ?? throw new ArgumentException(go.name + " has no " + component);
         string[] steps = path.Replace("[", ".[").Split('.', StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < steps.Length; i++)
         {
@@ -169,33 +155,27 @@ OBJECT is a name (inactive objects too) or a path Parent/Child.";
                 else o = list[k];
                 continue;
             }
-            MemberInfo member = null;
-            for (var t = o.GetType(); t != null && member == null; t = t.BaseType)
-                member = (MemberInfo)t.GetField(s, All | BindingFlags.DeclaredOnly) ?? t.GetProperty(s, All | BindingFlags.DeclaredOnly);
-            if (member is FieldInfo f)
-            {
-                if (last) f.SetValue(o, Convert(value, f.FieldType));
-                else o = f.GetValue(o);
-            }
-            else if (member is PropertyInfo p)
-            {
-                if (last) p.SetValue(o, Convert(value, p.PropertyType));
-                else o = p.GetValue(o);
-            }
-            else throw new ArgumentException(o.GetType().Name + " has no " + s);
+            FieldInfo f = null;
+            PropertyInfo p = null;
+            for (var t = o.GetType(); t != null && f == null && p == null; t = t.BaseType)
+                p = (f = t.GetField(s, All | BindingFlags.DeclaredOnly)) == null ? t.GetProperty(s, All | BindingFlags.DeclaredOnly) : null;
+            Type type = f?.FieldType ?? p?.PropertyType ?? throw new ArgumentException(o.GetType().Name + " has no " + s);
+            if (!last) o = f != null ? f.GetValue(o) : p.GetValue(o);
+            else if (f != null) f.SetValue(o, Convert(value, type));
+            else p.SetValue(o, Convert(value, type));
         }
         return o;
     }
 
+    static bool Is(Type t, string name) => t != null && (t.Name == name || Is(t.BaseType, name));
+
     static string Format(object o)
     {
         if (o is UnityEngine.Object u) return u ? u.name : "null";
-        if (o == null) return "null";
-        if (o is string s) return s;
+        if (o == null || o is string) return (string)o ?? "null";
         if (o is IEnumerable list) return "[" + string.Join(", ", list.Cast<object>().Select(Format)) + "]";
-        if (o is IFormattable f && o.GetType().IsPrimitive) return f.ToString(null, Inv);
-        var fields = o.GetType().GetFields();
-        if (o.GetType().IsPrimitive || o.GetType().IsEnum || fields.Length == 0 || o.GetType().Namespace == "UnityEngine") return System.Convert.ToString(o, Inv);
-        return "{" + string.Join(", ", fields.Select(x => x.Name + "=" + Format(x.GetValue(o)))) + "}";
+        var t = o.GetType();
+        if (!t.IsClass || t.Namespace != null) return System.Convert.ToString(o, Inv);
+        return "{" + string.Join(", ", t.GetFields().Select(f => f.Name + "=" + Format(f.GetValue(o)))) + "}";
     }
 }

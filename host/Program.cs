@@ -23,9 +23,10 @@ public static class GameHost
     }
 
     /// <summary>Loads the title and runs it until its startup check has answered (up to 10 s). For scene 1 the game
-    /// scene is loaded only when the check let the game start (ZalrelixNetworkCheck.CheckState 1). Returns the scene.</summary>
+    /// scene is loaded only when the check let the game start (ZalrelixNetworkCheck.CheckState 1), and its first frame run. Returns the scene.</summary>
     public static int Start(int scene)
     {
+        ZalrelixNetworkCheck.CheckState = 0;
         EngineHost.LoadScene(0);
         var clock = Stopwatch.StartNew();
         while (ZalrelixNetworkCheck.CheckState == 0 && clock.Elapsed.TotalSeconds < 10)
@@ -40,25 +41,27 @@ public static class GameHost
             return 0;
         }
         EngineHost.LoadScene(1);
+        EngineHost.Step();
         return 1;
     }
 }
 
-public static class Program
+static class Program
 {
     public static void Main(string[] args)
     {
         int scene = 0;
         string prefs = null;
-        for (int i = 0; i + 1 < args.Length; i += 2)
+        for (int i = 0; i < args.Length; i += 2)
         {
-            if (args[i] == "--scene") scene = int.Parse(args[i + 1]);
-            else if (args[i] == "--prefs") prefs = args[i + 1];
-            else if (args[i] == "--switches") StudioService.SwitchesPath = Path.GetFullPath(args[i + 1]);
+            string value = i + 1 < args.Length ? args[i + 1] : null;
+            if (value != null && args[i] == "--scene") scene = int.Parse(value);
+            else if (value != null && args[i] == "--prefs") prefs = value;
+            else if (value != null && args[i] == "--switches") StudioService.SwitchesPath = Path.GetFullPath(value);
             else { Console.WriteLine("options: [--scene 0|1] [--prefs PATH] [--switches PATH]"); return; }
         }
         GameHost.Boot(prefs);
-        GameHost.Start(scene);
+        Console.WriteLine("scene " + GameHost.Start(scene) + " loaded; commands from standard input (help lists them)");
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {

@@ -18,8 +18,8 @@ public static class SceneKit
     {
         var go = new GameObject(name, typeof(RectTransform));
         if (parent) go.transform.SetParent(parent is GameObject g ? g.transform : ((Component)parent).transform, false);
-        foreach (var t in components) go.AddComponent(t);
         go.SetActive(active);
+        foreach (var t in components) go.AddComponent(t);
         return go;
     }
 
@@ -31,12 +31,9 @@ public static class SceneKit
     }
 
     /// <summary>Sets a field (public or [SerializeField] private) as the inspector does.</summary>
-    public static void Set(object target, string field, object value)
-    {
-        Field(target.GetType(), field).SetValue(target, value);
-    }
+    public static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
 
-    public static FieldInfo Field(Type t, string name)
+    static FieldInfo Field(Type t, string name)
     {
         for (; t != null; t = t.BaseType)
         {
@@ -56,11 +53,7 @@ public static class SceneKit
 
     static void Copy(JsonElement e, object target)
     {
-        foreach (var p in e.EnumerateObject())
-        {
-            var f = Field(target.GetType(), p.Name);
-            f.SetValue(target, Value(p.Value, f.FieldType));
-        }
+        foreach (var p in e.EnumerateObject()) Set(target, p.Name, Value(p.Value, Field(target.GetType(), p.Name).FieldType));
     }
 
     static object Value(JsonElement e, Type t)
@@ -68,18 +61,13 @@ public static class SceneKit
         if (t.IsArray)
         {
             var a = Array.CreateInstance(t.GetElementType(), e.GetArrayLength());
-            int i = 0;
-            foreach (var x in e.EnumerateArray()) a.SetValue(Value(x, t.GetElementType()), i++);
+            for (int i = 0; i < a.Length; i++) a.SetValue(Value(e[i], t.GetElementType()), i);
             return a;
         }
-        if (e.ValueKind == JsonValueKind.Object)
-        {
-            var o = Activator.CreateInstance(t);
-            Copy(e, o);
-            return o;
-        }
-        if (t == typeof(string)) return e.GetString();
-        return Convert.ChangeType(e.GetDouble(), t, CultureInfo.InvariantCulture);
+        if (e.ValueKind != JsonValueKind.Object) return t == typeof(string) ? e.GetString() : Convert.ChangeType(e.GetDouble(), t, CultureInfo.InvariantCulture);
+        var o = Activator.CreateInstance(t);
+        Copy(e, o);
+        return o;
     }
 
     /// <summary>

@@ -151,13 +151,10 @@ public static class Scenes
         gs._AD = Add<AD_script>("AD");
         gs._AD.adsManager = Fill(Add<AdsManager>("AdsManager"));
 
-        // the pool sources stand in for prefabs: inactive, cloned into their folders
         var pool = Add<ObjectPoolManager>("objPool");
         Type[] coin = { typeof(effect_field_coin_script), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Animator) };
-        pool.pools = new[] { Pool(pool, "effect_broken", 5, typeof(destroy_object)), Pool(pool, "field_coin_00", 40, coin),
-            Pool(pool, "gold_effect", 5, typeof(destroy_gold_effect)), Pool(pool, "pill_effect", 5, typeof(destroy_pill_effect)), Pool(pool, "ZHP_effect", 5, typeof(destroy_object)) };
-        Digits<destroy_gold_effect>(pool.pools[2], 3);
-        Digits<destroy_pill_effect>(pool.pools[3], 2);
+        pool.pools = new[] { Pool(pool, "effect_broken", 5, 0, typeof(destroy_object)), Pool(pool, "field_coin_00", 48, 0, coin),
+            Pool(pool, "gold_effect", 5, 3, typeof(destroy_gold_effect)), Pool(pool, "pill_effect", 5, 2, typeof(destroy_pill_effect)), Pool(pool, "ZHP_effect", 5, 0, typeof(destroy_object)) };
         gs._objPool = pool;
 
         var field = Go("field").transform;
@@ -270,7 +267,7 @@ public static class Scenes
         label.GetComponent<Text>().fontSize = 30;
         label.GetComponent<Localize>().Term = "main_status_max";
         Go("letter_spacing", canvas, true, typeof(Text), typeof(LetterSpacing)).GetComponent<Text>().text = "ABC";
-        var scroll = Add<ScrollRect>("scroll_snap", canvas, true, typeof(ScrollRectSnap));
+        var scroll = Add<ScrollRect>("scroll_snap", canvas, false, typeof(ScrollRectSnap));
         scroll.content = (RectTransform)Go("content", scroll).transform;
         for (int i = 0; i < 3; i++) Img("page" + i, scroll.content).transform.localPosition = new Vector3(i * 500f, 0f, 0f);
         var bind = Add<text_bind>("text_bind", canvas, true, typeof(Text));
@@ -283,13 +280,11 @@ public static class Scenes
         Btn("btn_back", ce.mainUIRoot, ce.BackButtonTapped);
     }
 
-    static ObjectPool Pool(ObjectPoolManager manager, string name, int max, params Type[] components) =>
-        new ObjectPool { source = Go(name, manager, false, components), maxAmount = max, folder = Go("folder_" + name, manager) };
-
-    static void Digits<T>(ObjectPool pool, int n) where T : MonoBehaviour
+    // A pool whose source stands in for its prefab: inactive, with digits number children (SpriteRenderer), cloned into the folder.
+    static ObjectPool Pool(ObjectPoolManager manager, string name, int max, int digits, params Type[] components)
     {
-        var digits = new GameObject[n];
-        for (int i = 0; i < n; i++) digits[i] = Go("num" + i, pool.source, true, typeof(SpriteRenderer));
-        Set(pool.source.GetComponent<T>(), "num", digits);
+        var source = Go(name, manager, false, components);
+        if (digits > 0) Set(source.GetComponents<MonoBehaviour>()[0], "num", Array.ConvertAll(new int[digits], _ => Go("num", source, true, typeof(SpriteRenderer))));
+        return new ObjectPool { source = source, maxAmount = max, folder = Go("folder_" + name, manager) };
     }
 }

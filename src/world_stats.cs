@@ -319,6 +319,7 @@ public class world_stats : MonoBehaviour
 				inven[i].inven_num_text.text = Currency.currency(inven[i].item_num);
 			}
 		}
+		Save_playerdata();
 	}
 
 	public void check_pocket()
@@ -332,6 +333,7 @@ public class world_stats : MonoBehaviour
 				pocket[i].pocket_object.GetComponent<Image>().sprite = h.script._all_stats.item_arr[pocket[i].item].sprite;
 			}
 		}
+		Save_playerdata();
 	}
 
 	public void check_weight()

@@ -57,7 +57,7 @@ namespace com.unity3d.player
 
         public string getPackageName()
         {
-            return "com.example.monsterwife";
+            return "com.example.game";
         }
 
         static void UnitySendMessage(string objectName, string method, string arg)

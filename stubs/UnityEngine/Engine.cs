@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal class Timer { public MonoBehaviour owner; public string method; public float at, repeat; public int frame; }
+        internal class Timer { public MonoBehaviour owner; public string method; public float at; public int frame; }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
@@ -34,7 +34,7 @@ namespace UnityEngine
         internal static object Call(Object target, MethodInfo m, object arg = null)
         {
             try { return m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+            catch (Exception e) { Debug.LogException(e is TargetInvocationException ? e.InnerException : e); return null; }
         }
 
         static void Message(Behaviour b, string name)
@@ -79,12 +79,11 @@ namespace UnityEngine
         internal static void Refresh(Behaviour b)
         {
             if (building || b.destroyed || b.go == null) return;
-            bool active = b.go.activeInHierarchy;
-            if (active && !b.awoken) { b.awoken = true; Message(b, "Awake"); }
+            if (b.go.activeInHierarchy && !b.awoken) { b.awoken = true; Message(b, "Awake"); }
             bool on = b.go.activeInHierarchy && b.enabled && !b.destroyed && b.awoken;
             if (on == b.enabledState) return;
             b.enabledState = on;
-            if (!on && !b.go.activeInHierarchy) foreach (var c in coroutines.Where(c => c.owner == b)) c.stopped = true;
+            if (!on && !b.go.activeInHierarchy) foreach (var c in coroutines.Where(c => c.owner == b)) c.done = true;
             Message(b, on ? "OnEnable" : "OnDisable");
         }
 
@@ -93,20 +92,10 @@ namespace UnityEngine
             foreach (var b in go.GetComponentsInChildren<Behaviour>(true)) Refresh(b);
         }
 
-        internal static void ActivateAll()
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            foreach (var b in behaviours.ToList()) Refresh(b);
-        }
-
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
-        {
-            if (routine == null) return null;
-            if (!owner.go.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
-                return null;
-            }
-            var co = new Coroutine { owner = owner, methodName = methodName };
+            if (!owner.go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!"); return null; }
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             coroutines.Add(co);
             Resume(co);
@@ -117,16 +106,16 @@ namespace UnityEngine
         static void Resume(Coroutine co)
         {
             co.wait = null;
-            while (!co.stopped)
+            while (!co.done)
             {
                 var top = co.stack.Peek();
                 bool moved;
                 try { moved = top.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); co.stopped = true; break; }
+                catch (Exception e) { Debug.LogException(e); co.done = true; break; }
                 if (!moved)
                 {
                     co.stack.Pop();
-                    if (co.stack.Count == 0) { co.stopped = true; break; }
+                    if (co.stack.Count == 0) { co.done = true; break; }
                     continue;
                 }
                 var y = top.Current;
@@ -136,7 +125,7 @@ namespace UnityEngine
                 if (y is WaitForSeconds w) co.waitUntil = Time.time + w.seconds;
                 break;
             }
-            co.done = co.stopped;
+            if (co.done) foreach (var w in coroutines.Where(w => w.wait == co && !w.done).ToList()) Resume(w);
         }
 
         static bool Ready(Coroutine co, bool endOfFrame)
@@ -156,10 +145,9 @@ namespace UnityEngine
         {
             foreach (var co in coroutines.ToList())
             {
-                if (co.owner.destroyed) co.stopped = true;
-                if (!co.stopped && Ready(co, endOfFrame)) Resume(co);
+                if (co.owner.destroyed) co.done = true;
+                if (!co.done && Ready(co, endOfFrame)) Resume(co);
             }
-            foreach (var co in coroutines) if (co.stopped) co.done = true;
             coroutines.RemoveAll(c => c.done);
         }
 
@@ -169,7 +157,7 @@ namespace UnityEngine
             foreach (var t in invokes.ToList())
             {
                 if (t.owner.destroyed || !invokes.Contains(t) || Time.time < t.at || t.frame >= Time.frameCount) continue;
-                if (t.repeat > 0) { t.at += t.repeat; t.frame = Time.frameCount; } else invokes.Remove(t);
+                invokes.Remove(t);
                 var m = FindMethod(t.owner.GetType(), t.method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
                 else Call(t.owner, m);
@@ -188,8 +176,8 @@ namespace UnityEngine
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledTime += dt;
-            Time.time += Time.deltaTime;
+            Time.unscaledClock += dt;
+            Time.clock += (double)dt * Time.timeScale;
             Each("Start", b => !b.started && (b.started = true));
             Each("Update", b => b.started);
             RunCoroutines(false);
@@ -241,40 +229,36 @@ namespace UnityEngine
         // Destroys all objects (but those kept on load, unless all) and clears the pending work that belonged to them.
         internal static void Clear(bool all)
         {
-            foreach (var g in objects.Where(g => g.transform.parentT == null && (all || !g.keepOnLoad)).ToList()) DestroyNow(g);
+            for (int i = 0; i < 5; i++) // OnDestroy may create objects again
+                foreach (var g in objects.Where(g => g.transform.parentT == null && (all || !g.keepOnLoad)).ToList()) DestroyNow(g);
             if (all) { coroutines.Clear(); invokes.Clear(); doomed.Clear(); }
             doomed.RemoveAll(d => d.obj.destroyed);
         }
 
-        internal static Object Instantiate(Object original, Transform parent, Vector3? position = null)
+        internal static Object Instantiate(Object original, Transform parent)
         {
             var map = new Dictionary<Object, Object>();
-            Object result;
-            if (original is GameObject || original is Component)
+            var srcGo = original as GameObject ?? (original as Component)?.go;
+            if (srcGo == null)
             {
-                var srcGo = original as GameObject ?? ((Component)original).go;
-                var root = CloneTree(srcGo, map);
-                root.name = srcGo.name + "(Clone)";
-                foreach (var pair in map.Where(p => p.Key is Component).ToList()) CopyFields(pair.Key, pair.Value, map);
-                if (parent != null) root.transform.SetParent(parent, false);
-                if (position.HasValue) root.transform.position = position.Value;
-                result = map[original];
-                RefreshTree(root);
+                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
+                CopyFields(original, copy, map);
+                copy.name = original.name + "(Clone)";
+                return copy;
             }
-            else
-            {
-                result = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, result, map);
-                result.name = original.name + "(Clone)";
-            }
-            return result;
+            var root = CloneTree(srcGo, map);
+            root.name = srcGo.name + "(Clone)";
+            foreach (var pair in map.Where(p => p.Key is Component).ToList()) CopyFields(pair.Key, pair.Value, map);
+            if (parent != null) root.transform.SetParent(parent, false);
+            RefreshTree(root);
+            return map[original];
         }
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
             bool wasBuilding = building;
             building = true;
-            var dst = new GameObject(src.name, src.transform.GetType()) { tag = src.tag, layer = src.layer, activeSelfFlag = src.activeSelfFlag };
+            var dst = new GameObject(src.name, src.transform.GetType()) { tag = src.tag, activeSelfFlag = src.activeSelfFlag };
             map[src] = dst;
             map[src.transform] = dst.transform;
             foreach (var c in src.components.Skip(1).Where(c => !c.destroyed))
@@ -302,7 +286,7 @@ namespace UnityEngine
                 bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                 foreach (var f in t.GetFields(All))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsLiteral) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsLiteral) continue;
                     if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || !Serializable(f.FieldType))) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -12,6 +11,13 @@ namespace UnityEngine
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         internal static int? pendingScene;
 
+        // As in the player, an exception on a background thread is logged and ends only that thread.
+        static EngineHost()
+        {
+            try { System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogError(e); return true; }); }
+            catch (InvalidOperationException) { }
+        }
+
         public static void RegisterScene(int buildIndex, Action build) => scenes[buildIndex] = build;
 
         public static void LoadScene(int buildIndex)
@@ -19,11 +25,10 @@ namespace UnityEngine
             pendingScene = null;
             if (!scenes.TryGetValue(buildIndex, out var build)) throw new ArgumentException("No scene registered for build index " + buildIndex);
             Engine.Clear(false);
-            SceneManager.active = new Scene(buildIndex);
             Engine.building = true;
             try { build(); }
             finally { Engine.building = false; }
-            Engine.ActivateAll();
+            foreach (var b in Engine.behaviours.ToList()) Engine.Refresh(b);
         }
 
         public static void Step(int frames = 1)
@@ -40,8 +45,8 @@ namespace UnityEngine
 
         public static void Advance(float seconds)
         {
-            float end = Time.unscaledTime + seconds - FrameTime * 0.001f;
-            while (Time.unscaledTime < end) Step();
+            double end = Time.unscaledClock + seconds - FrameTime * 0.001;
+            while (Time.unscaledClock < end) Step();
         }
 
         public static void PressKey(KeyCode key) => Input.pressed.Add(key);
@@ -50,7 +55,7 @@ namespace UnityEngine
         {
             Engine.Clear(true);
             pendingScene = null;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.clock = Time.unscaledClock = Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Input.Frame(false);

@@ -24,7 +24,6 @@ namespace UnityEngine
         }
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
         public bool activeSelf => activeSelfFlag;
@@ -41,9 +40,8 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
-            if (type == typeof(RectTransform) && !(transform is RectTransform)) return Engine.ToRectTransform(this);
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+            if (typeof(Transform).IsAssignableFrom(type)) return transform is RectTransform || type == typeof(Transform) ? transform : Engine.ToRectTransform(this);
             var c = (Component)Activator.CreateInstance(type, true);
             Engine.Attach(this, c);
             return c;
@@ -53,10 +51,7 @@ namespace UnityEngine
         IEnumerable<Component> Live => components.Where(c => !c.destroyed);
         public Component GetComponent(Type type) => Live.FirstOrDefault(type.IsInstanceOfType);
         public T GetComponent<T>() => Live.OfType<T>().FirstOrDefault();
-        public Component GetComponent(string type) => Live.FirstOrDefault(c => c.GetType().Name == type);
         public T[] GetComponents<T>() => Live.OfType<T>().ToArray();
-        public Component[] GetComponents(Type type) => Live.Where(type.IsInstanceOfType).ToArray();
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 
         IEnumerable<GameObject> Tree(bool includeInactive)
         {
@@ -66,9 +61,7 @@ namespace UnityEngine
                 foreach (var g in child.gameObject.Tree(includeInactive)) yield return g;
         }
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => GetComponentsInChildren(type, includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.Live.OfType<T>()).ToArray();
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.Live.Where(type.IsInstanceOfType)).ToArray();
         public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parentT)
@@ -76,20 +69,7 @@ namespace UnityEngine
             return default;
         }
 
-        public static GameObject Find(string name)
-        {
-            if (name.Contains('/'))
-            {
-                var parts = name.TrimStart('/').Split('/', 2);
-                foreach (var root in Live0.Where(g => g.transform.parentT == null && g.name == parts[0]))
-                    if (root.transform.Find(parts[1]) is Transform t && t.gameObject.activeInHierarchy) return t.gameObject;
-                return null;
-            }
-            return Live0.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        }
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Live0.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+        public static GameObject Find(string name) => Live0.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         static IEnumerable<GameObject> Live0 => Engine.objects.Where(g => !g.destroyed).ToArray();
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -103,12 +83,6 @@ namespace UnityEngine
             bool any = false;
             for (var t = transform; t != null; t = t.parentT) any |= Engine.SendMessage(t.gameObject, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            foreach (var g in Tree(false)) any |= Engine.SendMessage(g, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
     }
 

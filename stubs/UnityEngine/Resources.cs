@@ -27,7 +27,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public TextAsset() : this(new byte[0]) { }
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
         internal TextAsset(byte[] data) { bytes = data; }
 
         public byte[] bytes { get; }

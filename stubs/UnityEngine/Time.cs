@@ -3,12 +3,13 @@ namespace UnityEngine
 {
     public static class Time
     {
+        internal static double clock, unscaledClock; // sums kept in double so that many frames add up exactly enough
+
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup => unscaledTime;
+        public static float time => (float)clock;
+        public static float unscaledTime => (float)unscaledClock;
         public static int frameCount { get; internal set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Transform (UnityEngine): the parent/children hierarchy with position and scale (rotation is kept but not applied).
+// Stand-in for Unity's Transform (UnityEngine): the parent/children hierarchy with position and scale (no rotation).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,34 +10,24 @@ namespace UnityEngine
     {
         [NonSerialized] internal Transform parentT;
         [NonSerialized] internal List<Transform> children = new List<Transform>();
-        Vector3 localPos, localScl = Vector3.one, localEuler;
+        Vector3 localPos, localScl = Vector3.one;
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
         public Vector3 localScale { get => localScl; set => localScl = value; }
-        public Vector3 localEulerAngles { get => localEuler; set => localEuler = value; }
-        public Vector3 eulerAngles { get => parentT == null ? localEuler : parentT.eulerAngles + localEuler; set => localEuler = parentT == null ? value : value - parentT.eulerAngles; }
-        public Quaternion rotation { get => Quaternion.identity; set { } }
-        public Quaternion localRotation { get => Quaternion.identity; set { } }
         public Vector3 lossyScale => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);
         public Vector3 position
         {
             get => parentT == null ? localPos : parentT.TransformPoint(localPos);
             set => localPos = parentT == null ? value : parentT.InverseTransformPoint(value);
         }
-        public Vector3 right => Vector3.right;
-        public Vector3 up => Vector3.up;
-        public Vector3 forward => Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => parentT == null ? localPos + Vector3.Scale(localScl, p) : parentT.TransformPoint(localPos + Vector3.Scale(localScl, p));
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 l = (parentT == null ? p : parentT.InverseTransformPoint(p)) - localPos;
             return new Vector3(Div(l.x, localScl.x), Div(l.y, localScl.y), Div(l.z, localScl.z));
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
-        public void Translate(Vector3 v) => position += v;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 
         public Transform parent { get => parentT; set => SetParent(value); }
         public Transform root => parentT == null ? this : parentT.root;
@@ -74,17 +64,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) => Find(path);
 
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-        public void SetSiblingIndex(int index)
-        {
-            if (parentT == null) return;
-            parentT.children.Remove(this);
-            parentT.children.Insert(Math.Clamp(index, 0, parentT.children.Count), this);
-        }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
     }
 }
