@@ -13,7 +13,6 @@ public class GameStartTests
     [Fact]
     public void StartLoadsSavesIntoTheWorldShowsHudAndTutorialAndMeasuresOfflineTime()
     {
-        singletone.Instance.first_time = 0;
         var w = Play.Game()._world;
         Assert.Equal(0, w.Interval); // never played before
         w.gold = 1234567;

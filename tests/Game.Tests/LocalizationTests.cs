@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,20 +9,12 @@ using Xunit;
 
 public class LocalizationTests
 {
-    // The game scene in the language the title chose, with I2's language event as a fresh process has it (no handlers left by earlier scenes).
-    static void Game(string language = "Chinese (Simplified)")
-    {
-        typeof(LocalizationManager).GetField("OnLocalizeEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        LocalizationManager.CurrentLanguage = language;
-        Play.Game();
-    }
-
     // Job 25: each language switch sets the localized sprite (English restoring its scale), the diary's "new" icons
     // (zh_ch for Simplified, zh_tw for Traditional), the term's text and the English font size (3 smaller, then restored).
     [Fact]
     public void SwitchingLanguageUpdatesSpritesIconsAndFont()
     {
-        Game();
+        Play.Game();
         var sprite = Play.Get<SpriteLocalize>("sprite_localize");
         sprite.englishRevertScale = true;
         sprite.transform.localScale = new Vector3(2f, 2f, 1f);
@@ -43,12 +34,15 @@ public class LocalizationTests
         Assert.Equal("已满级", label.text);
     }
 
-    // Job 25: a scene started in English gets the smaller font once, from the size it had (not again on the next switch);
+    // Job 25: a game scene loaded after the title chose English gets the smaller font once, from the size it had (not again on the next switch);
     // a term without a translation leaves the size alone.
     [Fact]
     public void EnglishFontSizeFromBackupAndMissingTerm()
     {
-        Game("English");
+        Play.Title();
+        LocalizationManager.CurrentLanguage = "English";
+        EngineHost.LoadScene(1);
+        EngineHost.Step();
         var label = Play.Get<Text>("label_status_max");
         Assert.Equal(27, label.fontSize);
         LocalizationManager.CurrentLanguage = "English";
@@ -64,7 +58,7 @@ public class LocalizationTests
     [Fact]
     public void LetterSpacingBySystemLanguage()
     {
-        Game();
+        Play.Game();
         var spacing = Play.Get<LetterSpacing>("letter_spacing");
         var text = spacing.GetComponent<Text>();
         text.text = "A\nBC";

@@ -38,6 +38,14 @@ public static class Play
 
     static void Boot(string switches)
     {
+        // share_control's threads answer into its statics: let the last game scene's answers land before they are cleared.
+        var flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+        var answers = new[] { typeof(share_control).GetField("_result", flags), typeof(share_control).GetField("_redeemOnOffResult", flags) };
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (UnityEngine.Object.FindObjectOfType<share_control>() != null && Array.Exists(answers, a => a.GetValue(null) == null) && clock.ElapsedMilliseconds < 5000)
+        {
+            System.Threading.Thread.Sleep(5);
+        }
         EngineHost.Reset();
         // A new process starts the game's statics afresh; so does each test.
         Fresh(typeof(singletone), "instance");

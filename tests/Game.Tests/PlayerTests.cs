@@ -82,6 +82,7 @@ public class PlayerTests
         Assert.Equal("sound_talk05", sound.lastPlayed.name);
         Assert.Equal(0, w.chr_attackstop);
         Play.Do("trigger-exit player coin");
+        Assert.Equal("action_icon01", Sprite("actionbutton_icon")); // a coin leaving changes nothing
         Play.Do("trigger-enter player npc box_machine_gold");
         Play.Do("press btn_attack");
         Assert.True(w.ui_arr[27].activeSelf);
@@ -105,22 +106,22 @@ public class PlayerTests
     public void SpotsTakeThePlayerThereExceptTheCellarAtNight()
     {
         var w = Play.Game()._world;
-        Play.Do("trigger-enter spot_icon_47 Player");
+        Play.Do("trigger-enter spot_icon_46 Player");
         Play.Do("trigger-enter player spot");
         Assert.Equal("action_icon02", Sprite("actionbutton_icon"));
         w.ui_arr[3].SetActive(true);
         Play.Do("press btn_attack");
-        Assert.Equal(Play.Find("spot_47").transform.position, Play.Find("player_object_one").transform.position);
-        Assert.Equal(0, w.playerGPS);
-        Assert.True(w.minimap_mark[0].activeSelf);
+        Assert.Equal(Play.Find("spot_46").transform.position, Play.Find("player_object_one").transform.position);
+        Assert.Equal(1, w.playerGPS);
+        Assert.True(w.minimap_mark[1].activeSelf);
         Assert.False(w.ui_arr[3].activeSelf);
-        Play.Do("trigger-exit spot_icon_47 Player");
+        Play.Do("trigger-exit spot_icon_46 Player");
         Assert.Equal(0, h.script._player.spot_stats);
         w.time_stats = 3;
         h.script._player.spot_stats = 70;
         Play.Do("press btn_attack");
         Assert.True(w.systemtext_arr[17].activeSelf);
-        Assert.Equal(Play.Find("spot_47").transform.position, Play.Find("player_object_one").transform.position);
+        Assert.Equal(Play.Find("spot_46").transform.position, Play.Find("player_object_one").transform.position);
     }
 
     [Fact]

@@ -118,6 +118,7 @@ public class ProgressTests
         var gs = Play.Game();
         var q = gs._quest;
         var w = gs._world;
+        q.quest_sub_arr[0].level = 1;
         for (int i = 0; i < 12; i++) q.quest_sub_plus(0);
         Assert.Equal(10, q.quest_sub_arr[0].now);
         Assert.Equal("10/10", q.quest_sub_arr[0].text_gage.text);
@@ -126,13 +127,13 @@ public class ProgressTests
 
         long gold = w.gold;
         q.btn_quest_sub_reward(0);
-        Assert.Equal(gold + 100, w.gold);
-        Assert.Equal((0, 1), (q.quest_sub_arr[0].now, q.quest_sub_arr[0].level));
-        Assert.Equal("150", q.quest_sub_arr[0].text_reward.text);
-        Assert.Equal("1", q.quest_sub_arr[0].text_level.text);
+        Assert.Equal(gold + 150, w.gold);
+        Assert.Equal((0, 2), (q.quest_sub_arr[0].now, q.quest_sub_arr[0].level));
+        Assert.Equal("200", q.quest_sub_arr[0].text_reward.text);
+        Assert.Equal("2", q.quest_sub_arr[0].text_level.text);
         Assert.False(q.quest_alarm.activeSelf);
         q.btn_quest_sub_reward(0); // not filled: nothing
-        Assert.Equal(gold + 100, w.gold);
+        Assert.Equal(gold + 150, w.gold);
 
         int drug = w.drug, dia = w.dia;
         q.quest_sub_arr[1].level = 2;
@@ -146,7 +147,7 @@ public class ProgressTests
         q.quest_sub_plus(3);
 
         q = Play.Restart()._quest;
-        Assert.Equal((1, 3, 50, 1), (q.quest_sub_arr[0].level, q.quest_sub_arr[1].level, q.quest_sub_arr[2].level, q.quest_sub_arr[3].now));
+        Assert.Equal((2, 3, 50, 1), (q.quest_sub_arr[0].level, q.quest_sub_arr[1].level, q.quest_sub_arr[2].level, q.quest_sub_arr[3].now));
         Assert.Equal("1/10", q.quest_sub_arr[3].text_gage.text);
     }
 

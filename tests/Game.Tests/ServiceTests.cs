@@ -17,6 +17,7 @@ public class ServiceTests
         Assert.True(done());
     }
 
+    // What act prints (Debug.Log and the stand-ins write to the console).
     static string Printed(Action act)
     {
         var old = Console.Out;
@@ -109,12 +110,13 @@ public class ServiceTests
     {
         Play.Game();
         com.unity3d.player.UnityPlayerActivity.LastShare = null;
+        string path = Application.persistentDataPath + "/screenshot.png";
+        File.Delete(path);
         Play.Do("click share_button");
         Assert.False(Play.Get<UnityEngine.UI.Button>("share_button").interactable);
         EngineHost.Step(2);
-        string file = com.unity3d.player.UnityPlayerActivity.LastShare[2];
-        Assert.Equal(Application.persistentDataPath + "/screenshot.png", file);
-        byte[] png = File.ReadAllBytes(file);
+        Assert.Equal(path, com.unity3d.player.UnityPlayerActivity.LastShare[2]);
+        byte[] png = File.ReadAllBytes(path);
         Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, png[..8]);
         EngineHost.Advance(2.1f);
         Assert.True(Play.Get<UnityEngine.UI.Button>("share_button").interactable);
@@ -141,10 +143,7 @@ public class ServiceTests
     {
         foreach (var (key1, key2) in new[] { ("ON", "OFF"), ("OFF", "ON") })
         {
-            foreach (var f in new[] { "_result", "_redeemOnOffResult", "_redeemResult" })
-                typeof(share_control).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            Play.Title("key1=" + key1 + " key2=" + key2);
-            EngineHost.LoadScene(1);
+            Play.Game("key1=" + key1 + " key2=" + key2);
             var control = Play.Get<share_control>("share_control");
             var on = key1 == "ON" ? control._androidGameProgressButton : control._iosGameProgressButton;
             Until(() => on.activeSelf && control.redeemBtn.activeSelf == (key2 == "ON"));

@@ -194,7 +194,6 @@ public class ShopTests
         Send("click_target_map 3");
         Send("buy_map_teleport");
         Assert.True(Said(13));
-        Send("home_teleport");
         Send("TestAddDiaAndGoldAnddrug");
         W.time_stats = 3;
         Send("buy_map_teleport");
@@ -331,12 +330,16 @@ public class ShopTests
         Assert.False(Play.Find("ui_dice").activeSelf);
         W.time_stats = 0;
         Send("click_target_cookie 1");
-        Send("buy_cookie");
-        Assert.True(Play.Find("ui_dice").activeSelf);
-        Play.Do("state-exit dice");
-        int roll = int.Parse(Play.Do("text text_dice"));
-        Assert.InRange(roll, 1, 6);
-        Assert.Equal(roll >= 4 ? 1005000 : 995000, W.gold);
-        Assert.Equal(Currency.currency(W.gold), Play.Do("text text_gold"));
+        for (int k = 0; k < 10; k++)
+        {
+            long gold = W.gold;
+            Send("buy_cookie");
+            Assert.True(Play.Find("ui_dice").activeSelf);
+            Play.Do("state-exit dice");
+            int roll = int.Parse(Play.Do("text text_dice"));
+            Assert.InRange(roll, 1, 6);
+            Assert.Equal(gold + (roll >= 4 ? 5000 : -5000), W.gold);
+            Assert.Equal(Currency.currency(W.gold), Play.Do("text text_gold"));
+        }
     }
 }

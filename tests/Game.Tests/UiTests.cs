@@ -78,15 +78,15 @@ public class UiTests
         var anim = Play.Get<FrameByFrameAnimation>("loading_anim");
         var sr = anim.GetComponent<SpriteRenderer>();
         Play.Find("pop_loading").SetActive(true);
-        var shown = new List<string>();
-        float start = Time.time;
-        for (int i = 0; i < 36; i++)
+        var changes = new List<(int, string)>();
+        for (int i = 1; i <= 25; i++)
         {
+            var before = sr.sprite;
             EngineHost.Step();
-            if (shown.Count == 0 || shown[shown.Count - 1] != sr.sprite.name) shown.Add(sr.sprite.name);
-            if (sr.sprite.name == "sprites01" && shown.Count == 2) Assert.True(Time.time - start > 1f / 8f);
+            if (sr.sprite != before) changes.Add((i, sr.sprite.name));
         }
-        Assert.Equal(new[] { "sprites00", "sprites01", "sprites02", "sprites03", "sprites00", "sprites01", "sprites02", "sprites03" }, shown.GetRange(0, 8));
+        // at 30 frames a second: frame k of each cycle once k/8 s of the cycle have passed (frames 1, 4, 8, 12), then again
+        Assert.Equal(new[] { (1, "sprites00"), (4, "sprites01"), (8, "sprites02"), (12, "sprites03"), (13, "sprites00"), (16, "sprites01"), (20, "sprites02"), (24, "sprites03"), (25, "sprites00") }, changes);
     }
 
     // iphoneXFilter: a screen twice as long as wide (either way) shrinks its object to 0.2; others are left alone.

@@ -60,11 +60,13 @@ public class VaccineTests
         Send("make_vaccine");
         Assert.True(Said(20));
         Assert.Equal((1000L, 100, 399f, 0), (W.gold, W.drug, W.generator, W.zombie_change_ing));
+        W.gold = 2000;
+        W.drug = 200;
         W.generator = 800f;
         Send("make_vaccine");
         Send("make_vaccine");
         Assert.True(Said(18));
-        Assert.Equal((0L, 0, 400f), (W.gold, W.drug, W.generator));
+        Assert.Equal((1000L, 100, 400f), (W.gold, W.drug, W.generator));
     }
 
     // job 14: a rewarded ad makes the same vaccine again for free and closes the result panel; with no ad filled, the notice shows
