@@ -687,6 +687,18 @@ public class world_stats : MonoBehaviour
 		zombie_change_ing = 1;
 		zombie_change_group = group;
 		StartCoroutine(zombie_change(group));
+		tuto_step_done(4);
+	}
+
+	//튜토리얼 4: 백신 만들기, 5: 변신 결과 보기 (다른 곳에서는 완료되지 않음)
+	private void tuto_step_done(int step)
+	{
+		if (singletone.Instance.On_tutorial.Equals(step))
+		{
+			h.script._tuto.tutorial_arr[step].tuto_completed = 1;
+			effect_success();
+			h.script._tuto.check_tutorial();
+		}
 	}
 
 	private IEnumerator zombie_change(int group)
@@ -704,6 +716,7 @@ public class world_stats : MonoBehaviour
 		effect_complete();
 		zombie_change_ing = 0;
 		Save_playerdata();
+		tuto_step_done(5);
 	}
 
 	public void vaccine_effect_color(int group)

@@ -27,7 +27,7 @@ public class FieldTests
         Assert.Equal(o.hp / 40f, o.hp_bar.transform.localScale.x, 3);
         Play.Do("trigger-exit object_01 Player");
         Assert.True(o.hp_frame.activeSelf); // kept once hit
-        while (o.gameObject.activeSelf) Hit("object_01");
+        for (int i = 0; i < 4 && o.gameObject.activeSelf; i++) Hit("object_01");
 
         Assert.Equal(1.5f, h.script._player_stats.player_exp);
         Assert.True(Play.Find("folder_effect_broken/effect_broken").activeSelf);
@@ -135,7 +135,7 @@ public class FieldTests
         var w = Play.Game()._world;
         var o = Play.Get<object_script>("object_35");
         var hint = Play.Find("btnAniGo");
-        while (o.hp == 0 || 380 - o.hp < 100)
+        for (int i = 0; i < 10 && (o.hp == 0 || 380 - o.hp < 100); i++)
         {
             Assert.False(hint.activeSelf);
             Hit("object_35");

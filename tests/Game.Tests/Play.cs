@@ -82,6 +82,16 @@ public static class Play
         return output;
     }
 
+    /// <summary>What the action prints (Debug.Log, Application.OpenURL and the stand-ins write to the console).</summary>
+    public static string Printed(Action action)
+    {
+        var old = Console.Out;
+        var w = new StringWriter();
+        Console.SetOut(w);
+        try { action(); } finally { Console.SetOut(old); }
+        return w.ToString();
+    }
+
     public static GameObject Find(string name) => Commands.Find(name);
 
     public static T Get<T>(string name) where T : Component => Commands.Find(name).GetComponent<T>();

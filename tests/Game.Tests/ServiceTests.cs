@@ -17,16 +17,6 @@ public class ServiceTests
         Assert.True(done());
     }
 
-    // What act prints (Debug.Log and the stand-ins write to the console).
-    static string Printed(Action act)
-    {
-        var old = Console.Out;
-        var w = new StringWriter();
-        Console.SetOut(w);
-        try { act(); } finally { Console.SetOut(old); }
-        return w.ToString();
-    }
-
     // Job 21: buying answers unpaid and hides the loading view; only the billing SDK's purchase-complete callback pays.
     [Fact]
     public void PurchaseUnpaidThenCompleted()
@@ -100,7 +90,7 @@ public class ServiceTests
     public void InterstitialLogsItsEvent()
     {
         var gs = Play.Game();
-        string log = Printed(() => gs._AD.ShowInterstitialAds());
+        string log = Play.Printed(() => gs._AD.ShowInterstitialAds());
         Assert.Matches("inter_ads_click: inter(.|\n)*interstitial shown", log);
     }
 
@@ -169,7 +159,7 @@ public class ServiceTests
         Assert.False(top.rateUI.gameObject.activeSelf);
 
         Play.Do("send ROTopUIController RateEventAdd 5");
-        Assert.Contains("Application.OpenURL", Printed(() => Play.Do("send ROTopUIController GetRate")));
+        Assert.Contains("Application.OpenURL", Play.Printed(() => Play.Do("send ROTopUIController GetRate")));
         Assert.False(top.rateUI.gameObject.activeSelf);
         Assert.True(top.thankSupportUI.gameObject.activeSelf);
         Play.Do("send ROTopUIController ThankSupportClose");

@@ -15,16 +15,6 @@ public class TitleTests
 
     static bool On(string name) => Play.Find(name).activeInHierarchy;
 
-    // What the action prints (Application.OpenURL and Quit print what they would do).
-    static string Out(Action action)
-    {
-        var old = Console.Out;
-        var w = new StringWriter();
-        Console.SetOut(w);
-        try { action(); } finally { Console.SetOut(old); }
-        return w.ToString();
-    }
-
     // The title started again from the same save file, under the device language culture.
     static void Restart(string culture)
     {
@@ -81,7 +71,7 @@ public class TitleTests
         Play.Do("click btn_start");
         Assert.Equal("安装包已损坏,请到官网下载最新版本", Play.Get<Text>("PopoutAlert/Content").text);
         Assert.False(On("privacyWindow"));
-        string printed = Out(() => Play.Do("click ConfirmButton"));
+        string printed = Play.Printed(() => Play.Do("click ConfirmButton"));
         Assert.Contains("Application.OpenURL: https://www.3839.com/a/100528.htm", printed);
         Assert.Contains("Application.Quit", printed);
         Assert.Throws<ArgumentException>(() => Play.Find("PopoutAlert"));
@@ -174,8 +164,8 @@ public class TitleTests
         Assert.Same(intro.sound_menu_intro[2], audio.lastPlayed);
         Play.Do("click btn_pop_othergames");
         Assert.True(On("pop_other_games"));
-        Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.example.app", Out(() => Play.Do("click btn_store")));
-        Assert.DoesNotContain("OpenURL", Out(() => Play.Do("send intro btn_storelink 1")));
+        Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.example.app", Play.Printed(() => Play.Do("click btn_store")));
+        Assert.DoesNotContain("OpenURL", Play.Printed(() => Play.Do("send intro btn_storelink 1")));
         Play.Do("click btn_othergames_close");
         Assert.False(On("pop_other_games"));
         SecurityPlayerPrefs.SetString("first_time", "1");
@@ -197,8 +187,8 @@ public class TitleTests
         policy.value = term.value = 0.3f;
         Play.Do("click btn_start");
         Assert.Equal(new[] { 1f, 1f }, new[] { policy.value, term.value });
-        Assert.Contains("Application.OpenURL: http://www.gamestudio.example/privacy-policy/", Out(() => Play.Do("click btn_policy")));
-        Assert.Contains("Application.OpenURL: http://www.gamestudio.example/term-of-use/", Out(() => Play.Do("click btn_terms")));
+        Assert.Contains("Application.OpenURL: http://www.gamestudio.example/privacy-policy/", Play.Printed(() => Play.Do("click btn_policy")));
+        Assert.Contains("Application.OpenURL: http://www.gamestudio.example/term-of-use/", Play.Printed(() => Play.Do("click btn_terms")));
         Play.Do("click btn_agree");
         Assert.False(On("privacyWindow"));
         Assert.Equal(1, PlayerPrefs.GetInt("PrivacyPolicy"));
@@ -227,7 +217,7 @@ public class TitleTests
         EngineHost.Advance(0.3f);
         Assert.Equal(new[] { 1f, 1f, 0f }, new[] { panel.background.alpha, window.alpha, ((RectTransform)panel.window).anchoredPosition.x });
         Assert.True(window.blocksRaycasts);
-        string printed = Out(() => { Play.Do("click confirmButton"); EngineHost.Advance(0.5f); });
+        string printed = Play.Printed(() => { Play.Do("click confirmButton"); EngineHost.Advance(0.5f); });
         Assert.Contains("Application.OpenURL: https://taptap.com/app/68288", printed);
         Assert.False(panel.isShow);
         Assert.Equal(1f, Time.timeScale);

@@ -1,4 +1,4 @@
-// Job 20: the tutorial (Tutorial_script, tuto_object): steps in order, the rewards of steps 3 and 6, step 7's end and
+// Job 20: the tutorial (Tutorial_script, tuto_object, the vaccine change for steps 4 and 5): steps in order, the rewards of steps 3 and 6, step 7's end and
 // the saved progress.
 using UnityEngine;
 using Xunit;
@@ -14,15 +14,17 @@ public class TutorialTests
         var w = Play.Game()._world;
         Assert.Equal(0, OnStep);
         Assert.True(Step(0).sign_object.activeSelf);
-        while (Play.Find("tuto_object").activeSelf) Play.Do("trigger-enter tuto_object attack_col");
+        for (int i = 0; i < 3 && Play.Find("tuto_object").activeSelf; i++) Play.Do("trigger-enter tuto_object attack_col");
         Assert.Equal(1, OnStep);
         Assert.True(Step(0).complete_bar.activeSelf);
         Assert.True(Step(1).sign_object.activeSelf);
         foreach (int repair in new[] { 2, 1, 0 }) Play.Do("send tuto btn_repair_machine " + repair); // with the dropped materials
         Assert.Equal(4, OnStep);
         Assert.Equal((15000L, 200), (w.gold, w.drug));
-        Step(4).tuto_completed = Step(5).tuto_completed = 1; // nothing in the game marks steps 4 and 5
-        Play.Do("send tuto check_tutorial");
+        w.generator = 400;
+        Play.Do("send store_stats make_vaccine");
+        Assert.Equal(5, OnStep);
+        Play.Do("seconds " + (w.zombie_change_time + 0.5f));
         Assert.Equal(6, OnStep);
         w.check_invenprice();
         long sale = w.tmp_all_sellprice;
@@ -45,7 +47,7 @@ public class TutorialTests
     public void ProgressIsSavedAndResumedAtTheSameStep()
     {
         Play.Game();
-        while (Play.Find("tuto_object").activeSelf) Play.Do("trigger-enter tuto_object attack_col");
+        for (int i = 0; i < 3 && Play.Find("tuto_object").activeSelf; i++) Play.Do("trigger-enter tuto_object attack_col");
         Play.Do("send tuto btn_repair_machine 2");
         Play.Restart();
         Assert.Equal(2, OnStep);
