@@ -25,10 +25,7 @@ public static class SceneKit
 
     /// <summary>A new object holding T (and the other components); returns the T.</summary>
     public static T Add<T>(string name, UnityEngine.Object parent = null, bool active = true, params Type[] more) where T : Component
-    {
-        var go = Go(name, parent, active, more);
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
+        => Go(name, parent, active, more).AddComponent<T>();
 
     /// <summary>Sets a field (public or [SerializeField] private) as the inspector does.</summary>
     public static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);

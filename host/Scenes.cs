@@ -215,7 +215,6 @@ public static class Scenes
         var attack = Add<chr_action>("btn_attack", canvas, true, typeof(Image));
         pl.btn_move = new[] { Img("btn_left", canvas), Img("btn_right", canvas), attack.gameObject };
         pl.joystick = Add<chr_joystick>("joystick", canvas, true, typeof(Image));
-        pl.joystick.handle = (RectTransform)Img("handle", pl.joystick).transform;
         gs._player = Fill(pl, "btn_move_downimg=6 talk=36");
 
         // the world after the systems it reads in its Start; its numbered panels 0, 46, 47 and 48 are scripted ones

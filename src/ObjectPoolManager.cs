@@ -4,39 +4,30 @@
  * one while the pool holds fewer than maxAmount, so that its OnEnable places it; Free deactivates it
  * and puts it back.
  */
-using System.Collections.Generic;
 using UnityEngine;
 
 public class ObjectPoolManager : MonoBehaviour
 {
     public ObjectPool[] pools;
 
-    private Dictionary<string, ObjectPool> poolByName = new Dictionary<string, ObjectPool>();
-    private Dictionary<string, int> madeCount = new Dictionary<string, int>();
-
-    void Awake()
+    private ObjectPool Pool(string name)
     {
-        foreach (ObjectPool pool in pools)
-        {
-            poolByName[pool.source.name] = pool;
-            madeCount[pool.source.name] = 0;
-        }
+        return System.Array.Find(pools, p => p.source.name == name);
     }
 
     public GameObject Get(string name)
     {
-        ObjectPool pool = poolByName[name];
+        ObjectPool pool = Pool(name);
         GameObject go;
         if (pool.unusedList.Count > 0)
         {
             go = pool.unusedList[pool.unusedList.Count - 1];
             pool.unusedList.RemoveAt(pool.unusedList.Count - 1);
         }
-        else if (madeCount[name] < pool.maxAmount)
+        else if (pool.folder.transform.childCount < pool.maxAmount)
         {
             go = Instantiate(pool.source, pool.folder.transform);
             go.name = name;
-            madeCount[name]++;
         }
         else
         {
@@ -49,6 +40,6 @@ public class ObjectPoolManager : MonoBehaviour
     public void Free(GameObject go)
     {
         go.SetActive(false);
-        poolByName[go.name].unusedList.Add(go);
+        Pool(go.name).unusedList.Add(go);
     }
 }

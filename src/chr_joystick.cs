@@ -9,7 +9,6 @@ using UnityEngine.EventSystems;
 public class chr_joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
 {
     public float radius = 100f;
-    public RectTransform handle;    // the knob, moved with the axis
     private float horizontal;
 
     public float Horizontal()
@@ -24,21 +23,12 @@ public class chr_joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IP
 
     public void OnDrag(PointerEventData ped)
     {
-        SetAxis(Mathf.Clamp((ped.position.x - transform.position.x) / radius, -1f, 1f));
+        horizontal = Mathf.Clamp((ped.position.x - transform.position.x) / radius, -1f, 1f);
     }
 
     public void OnPointerUp(PointerEventData ped)
     {
-        SetAxis(0f);
+        horizontal = 0f;
         h.script._world.chr_movestats = 0;
-    }
-
-    private void SetAxis(float x)
-    {
-        horizontal = x;
-        if (handle)
-        {
-            handle.anchoredPosition = new Vector2(x * radius, 0f);
-        }
     }
 }

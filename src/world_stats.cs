@@ -83,8 +83,6 @@ public class world_stats : MonoBehaviour
 
 	public GameObject effect_complete_object;
 
-	public float effect_time = 2f;
-
 	//사운드: 효과음 (0 ~ 17), 메뉴 열기/닫기, NPC 대화 (패널 번호)
 	public AudioClip[] sound_effect;
 
@@ -143,7 +141,7 @@ public class world_stats : MonoBehaviour
 
 	public Text text_change_result;
 
-	public int[] each_achieve = new int[0];
+	public int[] each_achieve;
 
 	public long Interval;
 
@@ -190,8 +188,6 @@ public class world_stats : MonoBehaviour
 
 	private float attack_timer;
 
-	private Dictionary<GameObject, int> effect_stamp = new Dictionary<GameObject, int>();
-
 	public bool IsInFever
 	{
 		get
@@ -218,7 +214,6 @@ public class world_stats : MonoBehaviour
 		check_PlayerhelthData();
 		check_inven();
 		check_pocket();
-		check_weight();
 		check_invenprice();
 		check_cart();
 		check_machine();
@@ -506,24 +501,11 @@ public class world_stats : MonoBehaviour
 
 	//---------------- 이펙트 / 사운드
 
-	//이펙트 다시 재생, effect_time 후 숨김
+	//이펙트 다시 재생
 	private void restart(GameObject target)
 	{
 		target.SetActive(false);
 		target.SetActive(true);
-		int stamp;
-		effect_stamp.TryGetValue(target, out stamp);
-		effect_stamp[target] = ++stamp;
-		StartCoroutine(effect_off(target, stamp));
-	}
-
-	private IEnumerator effect_off(GameObject target, int stamp)
-	{
-		yield return new WaitForSeconds(effect_time);
-		if (effect_stamp[target].Equals(stamp))
-		{
-			target.SetActive(false);
-		}
 	}
 
 	public void effect(int a)
@@ -668,12 +650,13 @@ public class world_stats : MonoBehaviour
 
 	//---------------- 피버 / 백신
 
-	public void start_fever(bool long_time)
+	//인자는 쓰지 않음 (늘 false)
+	public void start_fever(bool a)
 	{
 		fever_onoff = true;
 		fever_object.SetActive(true);
 		CancelInvoke("end_fever");
-		Invoke("end_fever", long_time || h.script._player_stats.itemeffect_fevertime ? fever_time_item : fever_time);
+		Invoke("end_fever", h.script._player_stats.itemeffect_fevertime ? fever_time_item : fever_time);
 	}
 
 	private void end_fever()
@@ -741,7 +724,7 @@ public class world_stats : MonoBehaviour
 		}
 		else
 		{
-			gold = System.Math.Max(0L, gold - price);
+			gold -= price;
 		}
 		check_moneyData();
 	}
@@ -924,7 +907,6 @@ public class world_stats : MonoBehaviour
 	private void Load_machinedata()
 	{
 		all_stats.machine_group[] machine = h.script._all_stats.machine_arr;
-		machine_level = new int[machine.Length];
 		load_list("Machine_level", machine_level.Length, (i, s) => machine_level[i] = int.Parse(s));
 		load_list("Machine_item0", machine.Length, (i, s) => machine[i].item0_now = int.Parse(s));
 		load_list("Machine_item1", machine.Length, (i, s) => machine[i].item1_now = int.Parse(s));

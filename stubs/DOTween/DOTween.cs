@@ -95,40 +95,34 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOFade(this Graphic target, float endValue, float duration)
+        // A tween of one float from its value when the tween starts to endValue.
+        static Tweener To(object target, Func<float> get, Action<float> set, float endValue, float duration)
         {
             return new Tweener(target, duration, () =>
             {
-                float a = target.color.a;
-                return p => { Color c = target.color; c.a = a + (endValue - a) * p; target.color = c; };
+                float a = get();
+                return p => set(a + (endValue - a) * p);
             });
+        }
+
+        public static Tweener DOFade(this Graphic target, float endValue, float duration)
+        {
+            return To(target, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration);
         }
 
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float a = target.alpha;
-                return p => target.alpha = a + (endValue - a) * p;
-            });
+            return To(target, () => target.alpha, a => target.alpha = a, endValue, duration);
         }
 
         public static Tweener DOAnchorPosX(this RectTransform target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float a = target.anchoredPosition.x;
-                return p => { Vector2 v = target.anchoredPosition; v.x = a + (endValue - a) * p; target.anchoredPosition = v; };
-            });
+            return To(target, () => target.anchoredPosition.x, x => target.anchoredPosition = new Vector2(x, target.anchoredPosition.y), endValue, duration);
         }
 
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float a = target.anchoredPosition.y;
-                return p => { Vector2 v = target.anchoredPosition; v.y = a + (endValue - a) * p; target.anchoredPosition = v; };
-            });
+            return To(target, () => target.anchoredPosition.y, y => target.anchoredPosition = new Vector2(target.anchoredPosition.x, y), endValue, duration);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)

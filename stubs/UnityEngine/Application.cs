@@ -13,7 +13,6 @@ namespace UnityEngine
         public static bool isPlaying => true;
         public static bool isEditor => false;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool quitRequested { get; private set; }
 
         public static string version
         {
@@ -50,7 +49,6 @@ namespace UnityEngine
         public static void Quit()
         {
             Console.WriteLine("Application.Quit");
-            quitRequested = true;
             foreach (var g in Engine.objects.ToList()) Engine.SendMessage(g, "OnApplicationQuit", null);
         }
     }

@@ -46,7 +46,7 @@ namespace UnityEngine
         internal static bool SendMessage(GameObject go, string name, object arg)
         {
             bool found = false;
-            if (go.destroyed || !go.activeInHierarchy) return false;
+            if (!go.activeInHierarchy) return false;
             foreach (var b in go.components.OfType<MonoBehaviour>().ToList())
             {
                 var m = FindMethod(b.GetType(), name, -1);
@@ -258,7 +258,7 @@ namespace UnityEngine
         {
             bool wasBuilding = building;
             building = true;
-            var dst = new GameObject(src.name, src.transform.GetType()) { tag = src.tag, activeSelfFlag = src.activeSelfFlag };
+            var dst = new GameObject(src.name, src.transform.GetType()) { tag = src.tag, activeSelf = src.activeSelf };
             map[src] = dst;
             map[src.transform] = dst.transform;
             foreach (var c in src.components.Skip(1).Where(c => !c.destroyed))

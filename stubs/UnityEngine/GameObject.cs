@@ -8,32 +8,27 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelfFlag = true, keepOnLoad;
+        internal bool keepOnLoad;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, typeof(Transform)) { }
-        public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform))
-        {
-            foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
-        }
-        internal GameObject(string name, Type transformType)
+        public GameObject(string name, params Type[] components)
         {
             this.name = name;
             Engine.objects.Add(this);
-            Engine.Attach(this, (Component)Activator.CreateInstance(transformType, true));
+            Engine.Attach(this, components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform());
+            foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
 
         public string tag { get; set; } = "Untagged";
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
-        public bool activeSelf => activeSelfFlag;
-        public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
+        public bool activeSelf { get; internal set; } = true;
+        public bool activeInHierarchy => !destroyed && activeSelf && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
         public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
-            if (activeSelfFlag == value) return;
-            activeSelfFlag = value;
+            if (activeSelf == value) return;
+            activeSelf = value;
             Engine.RefreshTree(this);
         }
 
@@ -69,8 +64,7 @@ namespace UnityEngine
             return default;
         }
 
-        public static GameObject Find(string name) => Live0.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        static IEnumerable<GameObject> Live0 => Engine.objects.Where(g => !g.destroyed).ToArray();
+        public static GameObject Find(string name) => EngineHost.AllObjects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {

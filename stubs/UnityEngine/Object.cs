@@ -27,8 +27,6 @@ namespace UnityEngine
         public override int GetHashCode() => instanceId;
 
         public static Object Instantiate(Object original) => Engine.Instantiate(original, null);
-        public static Object Instantiate(Object original, Transform parent) => Engine.Instantiate(original, parent);
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Instantiate(original, parent);
 
         public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
@@ -36,6 +34,6 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) =>
-            Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+            Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's PlayerPrefs (UnityEngine): int, float and string values kept in a JSON file (written on every change and on Save).
+// Stand-in for Unity's PlayerPrefs (UnityEngine): int and string values kept in a JSON file (written on every change and on Save).
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -9,7 +9,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static string path;
-        static Dictionary<string, string[]> values; // key -> [type i/f/s, value]
+        static Dictionary<string, string[]> values; // key -> [type i/s, value]
 
         public static string FilePath
         {
@@ -24,13 +24,9 @@ namespace UnityEngine
         static void Set(string key, string type, string value) { Values[key] = new[] { type, value }; Save(); }
 
         public static int GetInt(string key, int defaultValue = 0) => Get(key, "i") is string s ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, "f") is string s ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Get(key, "s") ?? defaultValue;
         public static void SetInt(string key, int value) => Set(key, "i", value.ToString(CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, "f", value.ToString("R", CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, "s", value);
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()

@@ -3,13 +3,11 @@ namespace UnityEngine
 {
     public class RectTransform : Transform
     {
-        Vector2 size = new Vector2(100, 100);
-
         public Vector2 anchoredPosition
         {
             get => new Vector2(localPosition.x, localPosition.y);
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
-        public Vector2 sizeDelta { get => size; set => size = value; }
+        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
     }
 }

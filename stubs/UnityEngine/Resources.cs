@@ -26,11 +26,10 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset() : this(new byte[0]) { }
         internal TextAsset(byte[] data) { bytes = data; }
 
         public byte[] bytes { get; }
-        public string text => new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF');
+        public string text => Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF');
         public override string ToString() => text;
     }
 }

@@ -10,22 +10,21 @@ namespace UnityEngine
     {
         [NonSerialized] internal Transform parentT;
         [NonSerialized] internal List<Transform> children = new List<Transform>();
-        Vector3 localPos, localScl = Vector3.one;
 
-        public Vector3 localPosition { get => localPos; set => localPos = value; }
-        public Vector3 localScale { get => localScl; set => localScl = value; }
-        public Vector3 lossyScale => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);
+        public Vector3 localPosition { get; set; }
+        public Vector3 localScale { get; set; } = Vector3.one;
+        public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
         public Vector3 position
         {
-            get => parentT == null ? localPos : parentT.TransformPoint(localPos);
-            set => localPos = parentT == null ? value : parentT.InverseTransformPoint(value);
+            get => parentT == null ? localPosition : parentT.TransformPoint(localPosition);
+            set => localPosition = parentT == null ? value : parentT.InverseTransformPoint(value);
         }
 
-        public Vector3 TransformPoint(Vector3 p) => parentT == null ? localPos + Vector3.Scale(localScl, p) : parentT.TransformPoint(localPos + Vector3.Scale(localScl, p));
+        public Vector3 TransformPoint(Vector3 p) => parentT == null ? localPosition + Vector3.Scale(localScale, p) : parentT.TransformPoint(localPosition + Vector3.Scale(localScale, p));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 l = (parentT == null ? p : parentT.InverseTransformPoint(p)) - localPos;
-            return new Vector3(Div(l.x, localScl.x), Div(l.y, localScl.y), Div(l.z, localScl.z));
+            Vector3 l = (parentT == null ? p : parentT.InverseTransformPoint(p)) - localPosition;
+            return new Vector3(Div(l.x, localScale.x), Div(l.y, localScale.y), Div(l.z, localScale.z));
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
@@ -49,7 +48,7 @@ namespace UnityEngine
             {
                 position = wp;
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-                localScl = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+                localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
             }
             if (wasActive != go.activeInHierarchy) Engine.RefreshTree(go);
         }
@@ -64,6 +63,5 @@ namespace UnityEngine
             }
             return t;
         }
-
     }
 }

@@ -30,26 +30,33 @@ public static class Play
     /// <summary>Loads the game scene again from the same save file, as a restart does.</summary>
     public static GameScript Restart()
     {
+        Settle();
         EngineHost.Reset();
         EngineHost.LoadScene(1);
         EngineHost.Step();
         return h.script;
     }
 
-    static void Boot(string switches)
+    // share_control's two threads answer into its statics, which outlive the scene: let the last game scene's answers land,
+    // then clear them, so that the next scene waits for its own.
+    static void Settle()
     {
-        // share_control's threads answer into its statics: let the last game scene's answers land before they are cleared.
         var flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
         var answers = new[] { typeof(share_control).GetField("_result", flags), typeof(share_control).GetField("_redeemOnOffResult", flags) };
         var clock = System.Diagnostics.Stopwatch.StartNew();
-        while (UnityEngine.Object.FindObjectOfType<share_control>() != null && Array.Exists(answers, a => a.GetValue(null) == null) && clock.ElapsedMilliseconds < 5000)
+        while (UnityEngine.Object.FindObjectOfType<share_control>() != null && Array.Exists(answers, a => a.GetValue(null) == null) && clock.ElapsedMilliseconds < 10000)
         {
             System.Threading.Thread.Sleep(5);
         }
+        Fresh(typeof(share_control), "_result", "_redeemOnOffResult", "_redeemResult");
+    }
+
+    static void Boot(string switches)
+    {
+        Settle();
         EngineHost.Reset();
         // A new process starts the game's statics afresh; so does each test.
         Fresh(typeof(singletone), "instance");
-        Fresh(typeof(share_control), "_result", "_redeemOnOffResult", "_redeemResult");
         Fresh(typeof(ZalrelixNetworkCheck), "CheckState", "key_1", "key_2", "key_3", "redeemCodeSwitch");
         Fresh(typeof(I2.Loc.LocalizationManager), "OnLocalizeEvent", "currentLanguage", "terms");
         Directory.CreateDirectory(dir);

@@ -6,10 +6,11 @@ using Xunit;
 
 public class ServiceTests
 {
-    // Runs frames until done() holds (the studio service answers on another thread), at most 10 s of game time.
+    // Runs frames until done() holds (the studio service answers on another thread), for at most 10 s.
     static void Until(Func<bool> done)
     {
-        for (int i = 0; i < 300 && !done(); i++)
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!done() && clock.ElapsedMilliseconds < 10000)
         {
             EngineHost.Step();
             System.Threading.Thread.Sleep(5);

@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         protected readonly Type m_Type;
         protected readonly object m_Object;
@@ -15,19 +15,11 @@ namespace UnityEngine
 
         protected AndroidJavaObject(Type type) { m_Type = type; }
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            m_Type = FindType(className);
-            m_Object = Activator.CreateInstance(m_Type, Unwrap(args));
-        }
-
         public void Call(string methodName, params object[] args) { Invoke(methodName, args); }
         public T Call<T>(string methodName, params object[] args) { return Wrap<T>(Invoke(methodName, args)); }
 
         public T Get<T>(string fieldName) { return Wrap<T>(Read(fieldName, BindingFlags.Instance)); }
         public T GetStatic<T>(string fieldName) { return Wrap<T>(Read(fieldName, BindingFlags.Static)); }
-
-        public void Dispose() { }
 
         protected static Type FindType(string className)
         {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's AudioSource, AudioClip and ParticleSystem: nothing plays; play calls are recorded.
+// Stand-in for Unity's AudioSource, AudioClip and ParticleSystem: nothing plays; an AudioSource records the clip it last played.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -10,18 +10,15 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        [System.NonSerialized] public int playCount;        // Play and PlayOneShot calls (not copied to clones)
-        [System.NonSerialized] public AudioClip lastPlayed;
+        [System.NonSerialized] public AudioClip lastPlayed; // not copied to clones
 
-        public void Play() { playCount++; lastPlayed = clip; }
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { playCount++; lastPlayed = clip; }
+        public void Play() { lastPlayed = clip; }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { lastPlayed = clip; }
     }
 
     public class ParticleSystem : Component
     {
-        [System.NonSerialized] public int playCount;
-
-        public void Play() { playCount++; }
+        public void Play() { }
         public void Clear() { }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D graphics types (Sprite, SpriteRenderer, Texture2D, RenderTexture, Camera, Canvas, CanvasGroup, Font):
 // plain data holders, nothing is drawn. Texture2D keeps RGBA pixels and writes real PNG files.
 using System;
+using System.Buffers.Binary;
 using System.IO;
 using System.IO.Compression;
 
@@ -29,8 +30,8 @@ namespace UnityEngine
         public bool LoadImage(byte[] data, bool markNonReadable = false)
         {
             if (data == null || data.Length < 24 || data[0] != 0x89 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
-            width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-            height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            width = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(16));
+            height = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20));
             pixels = new byte[width * height * 4];
             return true;
         }
@@ -63,7 +64,8 @@ namespace UnityEngine
             var png = new MemoryStream();
             png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A });
             var ihdr = new byte[13];
-            BE(ihdr, 0, (uint)width); BE(ihdr, 4, (uint)height);
+            BinaryPrimitives.WriteInt32BigEndian(ihdr, width);
+            BinaryPrimitives.WriteInt32BigEndian(ihdr.AsSpan(4), height);
             ihdr[8] = 8; ihdr[9] = 6; // 8-bit RGBA
             Chunk(png, "IHDR", ihdr);
             Chunk(png, "IDAT", z.ToArray());
@@ -71,15 +73,14 @@ namespace UnityEngine
             return png.ToArray();
         }
 
-        static void BE(byte[] b, int at, uint v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
-
         static void Chunk(Stream s, string type, byte[] data)
         {
             var body = new byte[4 + data.Length];
             for (int i = 0; i < 4; i++) body[i] = (byte)type[i];
             data.CopyTo(body, 4);
             var n = new byte[8];
-            BE(n, 0, (uint)data.Length); BE(n, 4, Crc32(body));
+            BinaryPrimitives.WriteInt32BigEndian(n, data.Length);
+            BinaryPrimitives.WriteUInt32BigEndian(n.AsSpan(4), Crc32(body));
             s.Write(n, 0, 4); s.Write(body); s.Write(n, 4, 4);
         }
 
@@ -103,12 +104,9 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture;
-        public Rect rect;
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite();
         }
     }
 

@@ -7,10 +7,9 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public Vector2 addedForce;   // sum of the AddForce calls
         public RigidbodyConstraints2D constraints;
 
-        public void AddForce(Vector2 force) { addedForce += force; }
+        public void AddForce(Vector2 force) { }
     }
 
     public class Collider2D : Behaviour
@@ -31,6 +30,5 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 }

@@ -32,7 +32,7 @@ namespace UnityEngine.Networking
         public override bool isDone { get { return webRequest.isDone; } }
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         static readonly System.Net.Http.HttpClient s_Client = new System.Net.Http.HttpClient();
 
@@ -87,7 +87,5 @@ namespace UnityEngine.Networking
             }
             m_Done = true;
         }
-
-        public void Dispose() { }
     }
 }

@@ -11,26 +11,17 @@ namespace UnityEngine.UI
 
     public class VertexHelper
     {
-        readonly List<UIVertex> m_Verts = new List<UIVertex>();
-        readonly List<int> m_Indices = new List<int>();
+        readonly List<UIVertex> m_Verts = new List<UIVertex>(); // one vertex per triangle corner
 
-        public int currentVertCount { get { return m_Verts.Count; } }
+        public void Clear() { m_Verts.Clear(); }
 
-        public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
-
-        // One vertex per triangle corner.
         public void GetUIVertexStream(List<UIVertex> stream)
         {
             stream.Clear();
-            foreach (int i in m_Indices) stream.Add(m_Verts[i]);
+            stream.AddRange(m_Verts);
         }
 
-        public void AddUIVertexTriangleStream(List<UIVertex> verts)
-        {
-            int start = m_Verts.Count;
-            m_Verts.AddRange(verts);
-            for (int i = 0; i < verts.Count; i++) m_Indices.Add(start + i);
-        }
+        public void AddUIVertexTriangleStream(List<UIVertex> verts) { m_Verts.AddRange(verts); }
     }
 
     public abstract class BaseMeshEffect : UIBehaviour

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI controls (Selectable, Button, Scrollbar, ScrollRect, InputField): state holders with no input
-// handling beyond a click that fires Button.onClick and an EventSystem-based input focus.
+// handling (the host fires Button.onClick); an InputField is focused while it is the EventSystem's selection.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -10,16 +10,11 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
 
         [System.NonSerialized] public ButtonClickedEvent onClick = new ButtonClickedEvent();   // a clone gets its own
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && interactable) onClick.Invoke();
-        }
     }
 
     public class Scrollbar : Selectable
@@ -37,9 +32,6 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public string text = "";
-
-        // Focused while it is the EventSystem's selection.
         public bool isFocused
         {
             get { return EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject; }
