@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator and StateMachineBehaviour: nothing animates; triggers are recorded,
+// Stand-in for Unity's Animator and StateMachineBehaviour: nothing animates; triggers and floats are recorded,
 // and the host can tell the state's behaviours that the state exited.
 using System;
 using System.Collections.Generic;
@@ -16,10 +16,12 @@ namespace UnityEngine
     {
         // Every SetTrigger in order (not copied to clones).
         [NonSerialized] public List<string> triggers = new List<string>();
+        // The last value of each float parameter (not copied to clones).
+        [NonSerialized] public Dictionary<string, float> floats = new Dictionary<string, float>();
         public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
 
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void SetFloat(string name, float value) { }
+        public void SetFloat(string name, float value) { floats[name] = value; }
 
         // Host side: the current state exits.
         public void ExitState()
