@@ -19,7 +19,7 @@ drag OBJECT DX DY                     drag the pointer to its centre + DX DY
 trigger-enter|trigger-exit|collide OBJECT TAG [NAME]   a collider with that tag (and name) touches OBJECT
 state-exit OBJECT                     its Animator's state exits
 key Escape|Tab                        press a key for a frame
-get|set OBJECT COMPONENT PATH [VALUE] a field or property (PATH like inven_arr[3].item)
+get|set OBJECT COMPONENT PATH [VALUE] a field or property, static ones too (PATH like inven_arr[3].item)
 text|active OBJECT                    its Text, or whether it is active
 list [OBJECT]                         the active objects (under OBJECT)
 help | quit
@@ -53,7 +53,11 @@ OBJECT: a name (inactive objects too) or a path Parent/Child";
                 case "trigger-enter": return Contact(Find(A(1)), A(2), Rest(3), "OnTriggerEnter2D");
                 case "trigger-exit": return Contact(Find(A(1)), A(2), Rest(3), "OnTriggerExit2D");
                 case "collide": return Contact(Find(A(1)), A(2), Rest(3), "OnCollisionEnter2D");
-                case "state-exit": Find(A(1)).GetComponent<Animator>().ExitState(); return "";
+                case "state-exit":
+                    var animated = Find(A(1));
+                    if (!animated.activeInHierarchy) return "error: " + a[1] + " is not active";
+                    animated.GetComponent<Animator>().ExitState();
+                    return "";
                 case "key":
                     EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), A(1), true));
                     EngineHost.Step();
@@ -137,7 +141,7 @@ OBJECT: a name (inactive objects too) or a path Parent/Child";
         return "";
     }
 
-    // Follows PATH (fields or properties, [i] for elements) from OBJECT's COMPONENT; sets the last one to value unless it is null.
+    // Follows PATH (fields or properties, static ones too, [i] for elements) from OBJECT's COMPONENT; sets the last one to value unless it is null.
     static object Walk(GameObject go, string component, string path, string value)
     {
         object o = component == "GameObject" ? go : go.GetComponents<Component>().FirstOrDefault(c => Is(c.GetType(), component))
@@ -158,7 +162,7 @@ OBJECT: a name (inactive objects too) or a path Parent/Child";
             FieldInfo f = null;
             PropertyInfo p = null;
             for (var t = o.GetType(); t != null && f == null && p == null; t = t.BaseType)
-                p = (f = t.GetField(s, All | BindingFlags.DeclaredOnly)) == null ? t.GetProperty(s, All | BindingFlags.DeclaredOnly) : null;
+                p = (f = t.GetField(s, All | BindingFlags.Static | BindingFlags.DeclaredOnly)) == null ? t.GetProperty(s, All | BindingFlags.Static | BindingFlags.DeclaredOnly) : null;
             Type type = f?.FieldType ?? p?.PropertyType ?? throw new ArgumentException(o.GetType().Name + " has no " + s);
             if (!last) o = f != null ? f.GetValue(o) : p.GetValue(o);
             else if (f != null) f.SetValue(o, Convert(value, type));

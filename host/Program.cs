@@ -1,5 +1,5 @@
 // Host example: the program's start. Starts the studio service stand-in and points the game's server settings at it,
-// sets the PlayerPrefs file, registers the two scenes, loads the title (or the game behind the startup check) and runs
+// sets the PlayerPrefs file, registers the two scenes, loads the title (or, as a try, the game behind the startup check) and runs
 // typed commands from standard input.
 using System;
 using System.Diagnostics;
@@ -22,24 +22,27 @@ public static class GameHost
         EngineHost.RegisterScene(1, Scenes.Game);
     }
 
-    /// <summary>Loads the title and runs it until its startup check has answered (up to 10 s). For scene 1 the game
-    /// scene is loaded only when the check let the game start (ZalrelixNetworkCheck.CheckState 1), and its first frame run. Returns the scene.</summary>
+    /// <summary>Loads the title and runs it until its startup check has answered (up to 10 s), or until a window pauses
+    /// the title (and the check's wait with it) for the player's tap: the cross promotion. Scene 1 is a try behind the
+    /// signature check: the game scene is then loaded whatever the check answered (the cross promotion closed first, as
+    /// the player would), and its first frame run. Returns the scene.</summary>
     public static int Start(int scene)
     {
         ZalrelixNetworkCheck.CheckState = 0;
         EngineHost.LoadScene(0);
         var clock = Stopwatch.StartNew();
-        while (ZalrelixNetworkCheck.CheckState == 0 && clock.Elapsed.TotalSeconds < 10)
+        while (ZalrelixNetworkCheck.CheckState == 0 && Time.timeScale > 0 && clock.Elapsed.TotalSeconds < 10)
         {
             EngineHost.Step();
             System.Threading.Thread.Sleep(2);
         }
         if (scene != 1) return 0;
-        if (ZalrelixNetworkCheck.CheckState != 1)
+        if (Time.timeScale == 0)
         {
-            Console.WriteLine("startup check did not pass (CheckState " + ZalrelixNetworkCheck.CheckState + "): staying on the title");
-            return 0;
+            LJCrossPromoPanel.instance.Hide();
+            EngineHost.Advance(0.5f);
         }
+        Console.WriteLine("startup check answered CheckState " + ZalrelixNetworkCheck.CheckState + "; a try behind it: the game scene");
         EngineHost.LoadScene(1);
         EngineHost.Step();
         return 1;

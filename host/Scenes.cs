@@ -96,7 +96,8 @@ public static class Scenes
         Img("check", promo.noMoreButton, false);
         for (int i = 0; i < 2; i++) promo.inputList.Add(Add<InputField>("input" + i, win, true, typeof(Image)));
 
-        Add<LogoEnd>("LogoEnd", canvas);
+        // the logo animation's event calls AnimationEnd as the animation ends, about 1 s after the title loads
+        Add<LogoEnd>("LogoEnd", canvas).Invoke("AnimationEnd", 1f);
         Add<ZalrelixNetworkCheck>("ZalrelixNetworkCheck");
     }
 
@@ -266,7 +267,7 @@ public static class Scenes
         label.GetComponent<Text>().fontSize = 30;
         label.GetComponent<Localize>().Term = "main_status_max";
         Go("letter_spacing", canvas, true, typeof(Text), typeof(LetterSpacing)).GetComponent<Text>().text = "ABC";
-        var scroll = Add<ScrollRect>("scroll_snap", canvas, false, typeof(ScrollRectSnap));
+        var scroll = Add<ScrollRect>("scroll_snap", canvas, true, typeof(ScrollRectSnap));
         scroll.content = (RectTransform)Go("content", scroll).transform;
         for (int i = 0; i < 3; i++) Img("page" + i, scroll.content).transform.localPosition = new Vector3(i * 500f, 0f, 0f);
         var bind = Add<text_bind>("text_bind", canvas, true, typeof(Text));

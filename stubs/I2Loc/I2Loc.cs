@@ -19,6 +19,9 @@ namespace I2.Loc
             get { LoadTerms(); return currentLanguage; }
             set
             {
+                // a language without terms is not taken
+                LoadTerms();
+                if (!languages.Contains(value)) return;
                 currentLanguage = value;
                 foreach (Localize localize in Localize.active.ToArray())
                 {

@@ -1,4 +1,5 @@
-// Stand-in for the game studio's web service, on loopback: switches from switches.json, a signature check and a redeem check that always refuse.
+// Stand-in for the game studio's web service, on loopback: switches from switches.json, a signature check that is always
+// asked for and always refuses, and a redeem check that always refuses.
 using System;
 using System.IO;
 using System.Net;
@@ -77,6 +78,7 @@ public static class StudioService
         {
             case "/studio/game/crossEncryption":
                 foreach (var kv in Switches()) answer[kv.Key] = kv.Value.DeepClone();
+                answer["key1"] = "ON"; // the signature (licence) check is always asked for, whatever switches.json says
                 break;
             case "/gamestudio/game/cross":
                 JsonObject switches = Switches();

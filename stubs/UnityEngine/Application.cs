@@ -24,7 +24,16 @@ namespace UnityEngine
             }
         }
 
-        public static string persistentDataPath => Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "zombie-game");
+        // As in the player, the folder exists once its path is handed out.
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "zombie-game");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
 
         public static SystemLanguage systemLanguage
         {

@@ -179,6 +179,9 @@ namespace UnityEngine
             Time.unscaledClock += dt;
             Time.clock += (double)dt * Time.timeScale;
             Each("Start", b => !b.started && (b.started = true));
+            // The only physics: each active 2D body moves by its velocity.
+            foreach (var body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+                body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
             Each("Update", b => b.started);
             RunCoroutines(false);
             RunInvokes();

@@ -32,6 +32,9 @@ public class LocalizationTests
         LocalizationManager.CurrentLanguage = "Chinese (Simplified)";
         Assert.Equal(new[] { sprite.zh_ch, diary.zh_ch, diary.zh_ch }, Shown());
         Assert.Equal("已满级", label.text);
+        LocalizationManager.CurrentLanguage = "Klingon"; // no terms: not taken
+        Assert.Equal("Chinese (Simplified)", LocalizationManager.CurrentLanguage);
+        Assert.Equal(new[] { sprite.zh_ch, diary.zh_ch, diary.zh_ch }, Shown());
     }
 
     // Job 25: a game scene loaded after the title chose English gets the smaller font once, from the size it had (not again on the next switch);

@@ -11,7 +11,7 @@ public static class Play
     static int runs;
     static readonly string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
 
-    /// <summary>The title, run until its startup check has answered; switches are the service's settings ("key1=OFF ...").</summary>
+    /// <summary>The title, run until its startup check has answered; switches are the service's settings ("key2=OFF ...").</summary>
     public static void Title(string switches = "")
     {
         Boot(switches);

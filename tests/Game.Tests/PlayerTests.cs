@@ -8,6 +8,7 @@ public class PlayerTests
 {
     static string Sprite(string name) => Play.Get<Image>(name).sprite.name;
     static float Speed() => Play.Get<Rigidbody2D>("player_object_one").velocity.x;
+    static float X() => Play.Find("player_object_one").transform.position.x;
 
     [Fact]
     public void JoystickMovesAndTurnsAndTheAttackButtonAttacksUntilReleased()
@@ -24,8 +25,14 @@ public class PlayerTests
         Assert.Equal(1.5f, Speed(), 3);
         Assert.True(Play.Find("player").transform.localScale.x > 0);
         Assert.Equal("btn_move_downimg03", Sprite("btn_right"));
+        float x = X();
+        Play.Do("seconds 1");
+        Assert.Equal(x + 1.5f, X(), 3);
         Play.Do("release joystick");
         Play.Do("frames 1");
+        x = X();
+        Play.Do("seconds 1");
+        Assert.Equal((0f, x), (Speed(), X()));
         Assert.Equal(0f, w.chr_movestats);
         Assert.Equal("btn_move_downimg02", Sprite("btn_right"));
 

@@ -101,9 +101,10 @@ public class ServiceTests
     {
         Play.Game();
         com.unity3d.player.UnityPlayerActivity.LastShare = null;
-        string path = Application.persistentDataPath + "/screenshot.png";
-        File.Delete(path);
-        Play.Do("click share_button");
+        string data = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "data-" + Guid.NewGuid()));
+        string path = Application.persistentDataPath + "/screenshot.png"; // in a folder not made before
+        try { Play.Do("click share_button"); } finally { Environment.SetEnvironmentVariable("GAME_DATA_DIR", data); }
         Assert.False(Play.Get<UnityEngine.UI.Button>("share_button").interactable);
         EngineHost.Step(2);
         Assert.Equal(path, com.unity3d.player.UnityPlayerActivity.LastShare[2]);

@@ -328,6 +328,7 @@ public class ShopTests
         Send("buy_cookie");
         Assert.True(Said(17));
         Assert.False(Play.Find("ui_dice").activeSelf);
+        Assert.Contains("not active", Commands.Run("state-exit dice")); // no state runs on the closed dice
         W.time_stats = 0;
         Send("click_target_cookie 1");
         for (int k = 0; k < 10; k++)

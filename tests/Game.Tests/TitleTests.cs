@@ -63,10 +63,11 @@ public class TitleTests
     }
 
     // Job 2: the stand-in refuses the signature, so the start button alerts; its confirm opens the page, quits and closes.
+    // A switches file with key1 OFF does not pass the check: it is asked for all the same.
     [Fact]
     public void StartWithRefusedSignatureAlertsAndQuits()
     {
-        Play.Title();
+        Play.Title("key1=OFF");
         Assert.Equal(-2, ZalrelixNetworkCheck.CheckState);
         Play.Do("click btn_start");
         Assert.Equal("安装包已损坏,请到官网下载最新版本", Play.Get<Text>("PopoutAlert/Content").text);
@@ -77,13 +78,13 @@ public class TitleTests
         Assert.Throws<ArgumentException>(() => Play.Find("PopoutAlert"));
     }
 
-    // Job 2: with the check passed the button opens the privacy window until agreed, then the story intro on the first play,
-    // then (tutorial begun) the loading popup and scene 1.
+    // Job 2, behind the check (CheckState 1 set after it has answered): the button opens the privacy window until agreed,
+    // then the story intro on the first play, then (tutorial begun) the loading popup and scene 1.
     [Fact]
     public void StartByPrivacyAndFirstPlay()
     {
-        Play.Title("key1=OFF");
-        Assert.Equal(1, ZalrelixNetworkCheck.CheckState);
+        Play.Title();
+        Play.Do("set ZalrelixNetworkCheck ZalrelixNetworkCheck CheckState 1");
         Play.Do("click btn_start");
         Assert.True(On("privacyWindow"));
         Assert.False(On("pop_intro"));
@@ -181,7 +182,8 @@ public class TitleTests
     [Fact]
     public void PrivacyWindowLinksAndAgree()
     {
-        Play.Title("key1=OFF");
+        Play.Title();
+        ZalrelixNetworkCheck.CheckState = 1;
         var policy = Play.Get<Scrollbar>("policy");
         var term = Play.Get<Scrollbar>("term");
         policy.value = term.value = 0.3f;
@@ -224,8 +226,8 @@ public class TitleTests
         Assert.False(On("background") || On("window"));
     }
 
-    // Job 6: "no more" toggles its check and saved flag, kept for the next start; LogoEnd shows the promotion only once privacy
-    // is agreed and "no more" is off.
+    // Job 6: "no more" toggles its check and saved flag, kept for the next start; LogoEnd (the logo's end, about 1 s in)
+    // shows the promotion only once privacy is agreed and "no more" is off, pausing the title and its check.
     [Fact]
     public void CrossPromotionNoMoreAndLogoEnd()
     {
@@ -234,9 +236,9 @@ public class TitleTests
         EngineHost.Advance(0.3f);
         Assert.False(LJCrossPromoPanel.instance.isShow);
         PlayerPrefs.SetInt("PrivacyPolicy", 1);
-        Play.Do("send LogoEnd AnimationEnd");
-        EngineHost.Advance(0.3f);
+        Restart("en-US");
         Assert.True(LJCrossPromoPanel.instance.isShow);
+        Assert.Equal((0f, 0), (Time.timeScale, ZalrelixNetworkCheck.CheckState));
         Play.Do("click noMoreButton");
         Assert.True(On("check"));
         Assert.Equal(1, PlayerPrefs.GetInt("NoMoreShow"));

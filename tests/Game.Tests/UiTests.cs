@@ -21,11 +21,9 @@ public class UiTests
         var content = snap.GetComponent<ScrollRect>().content;
         var probe = new GameObject("probe").AddComponent<IndexProbe>();
         snap.target = probe.transform;
-        snap.gameObject.SetActive(true);
-        EngineHost.Step();
         Assert.Equal(new[] { 1f, 0.7f, 0.7f }, Scales(content));
-        snap.MovePrevious(); // none before the first
-        snap.MoveNext();
+        Play.Do("send scroll_snap MovePrevious"); // none before the first
+        Play.Do("send scroll_snap MoveNext");
         EngineHost.Advance(10f);
         Assert.Equal(-500f, content.localPosition.x, 1);
         Assert.Equal(new[] { 0.7f, 1f, 0.7f }, Scales(content));
@@ -42,7 +40,7 @@ public class UiTests
         Assert.Equal((-500f, 1), (System.MathF.Round(content.localPosition.x), snap.tarIndex));
         snap.MoveTo(0);
         EngineHost.Advance(10f);
-        Assert.Equal(new[] { 0, 1, 2, 1, 0 }, probe.got);
+        Assert.Equal(new[] { 1, 2, 1, 0 }, probe.got);
         Assert.Equal(new[] { 1f, 0.7f, 0.7f }, Scales(content));
     }
 

@@ -1,5 +1,5 @@
-// Stand-in for Unity's 2D physics components: data holders only, no simulation. Collision and trigger
-// messages are sent by the host with SendMessage.
+// Stand-in for Unity's 2D physics components: data holders; the engine's frame moves a body by its velocity, nothing
+// more is simulated. Collision and trigger messages are sent by the host with SendMessage.
 namespace UnityEngine
 {
     public enum RigidbodyConstraints2D { None = 0, FreezePosition = 3, FreezeRotation = 4 }
