@@ -1277,6 +1277,7 @@ public class store_stats : MonoBehaviour
 			{
 				h.script._inven_stats.pocket_arr[i].stats = 0;
 				h.script._world.gold += 10000L;
+				h.script._world.check_moneyData();
 				h.script._world.check_pocket();
 				h.script._world.check_weight();
 				h.script._world.effect_success();

@@ -314,6 +314,8 @@ public class world_stats : MonoBehaviour
 				inven[i].inven_num_text.text = Currency.currency(inven[i].item_num);
 			}
 		}
+		//판매 금액 표시만 갱신 (tmp_all_sellprice는 판매 버튼이 정함)
+		text_sellprice.text = Currency.currency(price(false));
 		Save_playerdata();
 	}
 
@@ -328,7 +330,30 @@ public class world_stats : MonoBehaviour
 				pocket[i].pocket_object.GetComponent<Image>().sprite = h.script._all_stats.item_arr[pocket[i].item].sprite;
 			}
 		}
+		//마법 상점 물건 (21 ~ 27)은 주머니에 있는 동안 효과
+		player_stats ps = h.script._player_stats;
+		all_stats.item_stats[] item = h.script._all_stats.item_arr;
+		ps.itemeffect_atk = carried(21) ? item[21].effect : 0f;
+		ps.itemeffect_speed = carried(22) ? item[22].effect : 0f;
+		ps.itemeffect_exp = carried(23);
+		ps.itemeffect_fevertime = carried(24);
+		ps.itemeffect_helth = carried(25);
+		ps.itemeffect_masic = carried(26);
+		ps.itemeffect_bat = carried(27);
+		check_weight();
 		Save_playerdata();
+	}
+
+	private bool carried(int item)
+	{
+		foreach (inven_stats.pocket slot in h.script._inven_stats.pocket_arr)
+		{
+			if (slot.stats.Equals(1) && slot.item.Equals(item))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	public void check_weight()
@@ -362,16 +387,22 @@ public class world_stats : MonoBehaviour
 		return slot.inven_object.GetComponent<Image>().sprite.name.Length != 11;
 	}
 
-	private void sum_price(bool unUseful_only)
+	private long price(bool unUseful_only)
 	{
-		tmp_all_sellprice = 0L;
+		long sum = 0L;
 		foreach (inven_stats.inven slot in h.script._inven_stats.inven_arr)
 		{
 			if (slot.stats.Equals(1) && (!unUseful_only || is_unUseful(slot)))
 			{
-				tmp_all_sellprice += (long)h.script._all_stats.source_arr[slot.item].sell_price * slot.item_num;
+				sum += (long)h.script._all_stats.source_arr[slot.item].sell_price * slot.item_num;
 			}
 		}
+		return sum;
+	}
+
+	private void sum_price(bool unUseful_only)
+	{
+		tmp_all_sellprice = price(unUseful_only);
 		text_sellprice.text = Currency.currency(tmp_all_sellprice);
 	}
 
@@ -619,6 +650,7 @@ public class world_stats : MonoBehaviour
 		text_stats_speed.text = (ps.player_speed + ps.itemeffect_speed + ps.player_arr[2].player_skilllevel * ps.speedlevelplus).ToString("0.##");
 		text_stats_hp.text = max_HP().ToString("0");
 		ps.atk_on_object.SetActive(ps.atk_plus_onoff.Equals(1));
+		check_PlayerhelthData();
 	}
 
 	public void check_zombie_stats()

@@ -75,6 +75,11 @@ public class FieldTests
         w.fever_onoff = true;
         h.script._player_stats.player_arr[1].player_skilllevel = 1; // + 2 attack
         Check("object_46", 12 + 41 + 101, 36 + 102 + 202);
+        Play.Do("send store_stats TestAddDiaAndGoldAnddrug");
+        Play.Do("send store_stats buy_magicstore_item"); // item 21 carried in pocket 0: + its effect 20
+        Check("object_46", 32 + 41 + 101, 96 + 102 + 202);
+        Play.Do("send world drop_inven 30");
+        Check("object_46", 12 + 41 + 101, 36 + 102 + 202);
     }
 
     [Fact]

@@ -52,6 +52,7 @@ public class ProgressTests
         ps.btn_stats_up(0);
         Assert.Equal((10, 27), (ps.player_arr[0].player_skilllevel, ps.level_point));
         Assert.Equal("220", gs._world.text_stats_hp.text);
+        Assert.Equal("120/220", Play.Do("text text_player_HP"));
         ps.btn_stats_up(0);
         Assert.Equal(27, ps.level_point);
         Assert.Equal("<color=#F3E6D5FF>10</color>", ps.player_arr[0].text_skilllevel.text);

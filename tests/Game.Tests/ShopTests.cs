@@ -47,6 +47,7 @@ public class ShopTests
             Assert.Equal((1, item), (Pocket[i].stats, Pocket[i].item));
             Assert.True(Pocket[i].pocket_object.activeSelf);
         }
+        Assert.Equal("3/50", Play.Do("text text_weight")); // items 1, 3, 9 and 22: 1 + 0.5 + 0.5 + 1
         long left = W.gold;
         Play.Restart();
         Assert.Equal((left, 1, lists[3][1].item_num), (W.gold, Pocket[3].stats, Pocket[3].item));
@@ -133,8 +134,7 @@ public class ShopTests
     {
         var gs = Play.Game();
         Put(0, 9, 3);
-        Put(1, 10, 2);
-        W.check_invenprice();
+        Put(1, 10, 2); // check_inven, as loot calls it, shows the sale value
         Assert.Equal("285", Play.Do("text text_sellprice"));
         Send("sellall_junkshop");
         Assert.Equal(285, W.gold);
@@ -287,6 +287,7 @@ public class ShopTests
         for (int k = 0; k < 6; k++) Send("btn_npc_purchasefood");
         Assert.True(Said(23));
         Assert.Equal((1050000L, 1), (W.gold, Pocket.Count(p => p.stats == 1)));
+        Assert.Equal("1,050,000", Play.Do("text text_gold"));
         Assert.False(W.npc_buy_food_boy.activeSelf);
         for (int k = 0; k < 6; k++) Send("btn_npc_goldtodia");
         Assert.True(Said(23));
