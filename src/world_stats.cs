@@ -454,7 +454,6 @@ public class world_stats : MonoBehaviour
 		h.script._store_stats.frame_drop.SetActive(false);
 		check_inven();
 		check_pocket();
-		check_weight();
 		check_invenprice();
 	}
 
