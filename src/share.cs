@@ -57,6 +57,7 @@ public class share : MonoBehaviour
         Destroy(tRenderTexture);
 
         byte[] tBytes = tTexture2D.EncodeToPNG();
+        Destroy(tTexture2D);
 
         File.WriteAllBytes(mFileName, tBytes);
 
@@ -73,6 +74,7 @@ public class share : MonoBehaviour
         tTexture2D.Apply();
 
         byte[] tBytes = tTexture2D.EncodeToPNG();
+        Destroy(tTexture2D);
         File.WriteAllBytes(mFileName, tBytes);
 
         if (m_androidObj != null)

@@ -83,12 +83,19 @@ public class share_control : MonoBehaviour
         form.Add("platform", "android");
         form.Add("language", "chinese");
         form.Add("channel", "offical");
-        byte[] buffer = client.OpenPostUrl(TestServer, null, form);
-        string result = buffer.GetContent("utf-8").ToString();
-        Dictionary<string, string> res = client.JsonToDict(result);
-        if (int.Parse(res["resultCode"]) == 0)
+        try
         {
-            _result = res;
+            byte[] buffer = client.OpenPostUrl(TestServer, null, form);
+            string result = buffer.GetContent("utf-8").ToString();
+            Dictionary<string, string> res = client.JsonToDict(result);
+            if (int.Parse(res["resultCode"]) == 0)
+            {
+                _result = res;
+            }
+        }
+        catch (System.Exception)
+        {
+            // A failed request or an unreadable answer leaves the buttons as they are, as a refusal does.
         }
     }
 
@@ -100,12 +107,19 @@ public class share_control : MonoBehaviour
         form.Add("language", "chinese");
         form.Add("platform", "android");
         form.Add("channel", "offical");
-        byte[] buffer = client.OpenPostUrl(TestServer, null, form);
-        string result = buffer.GetContent("utf-8").ToString();
-        Dictionary<string, string> res = client.JsonToDict(result);
-        if (int.Parse(res["resultCode"]) == 0)
+        try
         {
-            _redeemOnOffResult = res;
+            byte[] buffer = client.OpenPostUrl(TestServer, null, form);
+            string result = buffer.GetContent("utf-8").ToString();
+            Dictionary<string, string> res = client.JsonToDict(result);
+            if (int.Parse(res["resultCode"]) == 0)
+            {
+                _redeemOnOffResult = res;
+            }
+        }
+        catch (System.Exception)
+        {
+            // A failed request or an unreadable answer leaves the buttons as they are, as a refusal does.
         }
     }
 
@@ -116,9 +130,17 @@ public class share_control : MonoBehaviour
         Dictionary<string, string> form = new Dictionary<string, string>();
         form.Add("appName", "monsterwife");
         form.Add("redeemCode", _redeemCode);
-        byte[] buffer = client.OpenPostUrl(VerifyServer, null, form);
-        string result = buffer.GetContent("utf-8").ToString();
-        _redeemResult = client.JsonToDict(result);
+        try
+        {
+            byte[] buffer = client.OpenPostUrl(VerifyServer, null, form);
+            string result = buffer.GetContent("utf-8").ToString();
+            _redeemResult = client.JsonToDict(result);
+        }
+        catch (System.Exception)
+        {
+            // A failed request or an unreadable answer is a refusal.
+            _redeemResult = new Dictionary<string, string> { { "resultCode", "-1" } };
+        }
         UnityEngine.Debug.Log("dev:CheckRedeemCode " + _redeemResult);
     }
 

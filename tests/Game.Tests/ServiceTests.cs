@@ -57,6 +57,20 @@ public class ServiceTests
         Assert.False(Play.Find("hint_accepted").activeSelf);
         Assert.Equal(dia, w.dia);
 
+        // a verify server that does not answer is a refusal too
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        string verify = share_control.VerifyServer;
+        share_control.VerifyServer = "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/gamestudio/game/verify";
+        probe.Stop();
+        Play.Find("hint_refused").SetActive(false);
+        try
+        {
+            control.CheckRedeem();
+            Until(() => Play.Find("hint_refused").activeSelf);
+        }
+        finally { share_control.VerifyServer = verify; }
+
         Play.Do("send PurchasedManager RedeemCodeCallback 0");
         Assert.Equal(dia + 50, w.dia);
     }
