@@ -9,12 +9,13 @@ public class Diary_icon_new_localization : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         Localize();
-        LocalizationManager.OnLocalizeEvent += () =>
-        {
-            Localize();
-
-        };
+        LocalizationManager.OnLocalizeEvent += Localize;
 	}
+
+    void OnDestroy()
+    {
+        LocalizationManager.OnLocalizeEvent -= Localize;
+    }
 
     // Update is called once per frame
     void Update () {

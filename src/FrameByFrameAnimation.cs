@@ -23,7 +23,7 @@ public class FrameByFrameAnimation : MonoBehaviour {
             if (indexFrame >= sprites.Length)
             {
                 indexFrame = 0;
-                tempTime = 0;
+                tempTime -= (1.0f / frame) * sprites.Length;
             }
         }
 	}

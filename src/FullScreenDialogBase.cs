@@ -103,6 +103,7 @@ public class FullScreenDialogBase : MonoBehaviour
 
         m_WindowCG.alpha = 0;
 
+        background.DOKill();
         background.DOFade(1, fadeTime).SetUpdate(true).SetDelay(delay);   //背景渐变
 
         m_WindowCG.gameObject.SetActive(true);  //激活CanvasGroup对象

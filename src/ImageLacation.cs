@@ -1,6 +1,6 @@
 /*
  * Swaps sprites to Traditional Chinese versions by index when given that exact language string;
- * any other string leaves every sprite unchanged.
+ * any other string gives the images back the sprites they had before the first swap.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,14 +19,28 @@ public class ImageLacation : MonoBehaviour
     [SerializeField]
     private SpriteRenderer[] spriteList;
 
+    // The images' own (Simplified) sprites, kept at the first swap to Traditional.
+    private Sprite[] jianlist;
+
     public void InitLanguage(string _language)
     {
         if(_language == "Chinese (Traditional)")
         {
+            if (jianlist == null)
+            {
+                jianlist = System.Array.ConvertAll(imageList, image => image.sprite);
+            }
             for(int i = 0; i < imageList.Length; i++)
             {
                 // Pairs by index, so fanlist must have at least as many entries as imageList.
                 imageList[i].sprite = fanlist[i];
+            }
+        }
+        else if (jianlist != null)
+        {
+            for(int i = 0; i < imageList.Length; i++)
+            {
+                imageList[i].sprite = jianlist[i];
             }
         }
     }

@@ -118,7 +118,7 @@ public static class ROHelper
         {
             T thisObj = self[originalIndex];
             self.Insert(toIndex, thisObj);
-            self.RemoveAt(originalIndex);
+            self.RemoveAt(toIndex <= originalIndex ? originalIndex + 1 : originalIndex);
         }
     }
 
@@ -134,12 +134,12 @@ public static class ROHelper
     public static bool Intersets2D(Bounds a, Bounds b)
     {
         Rect rectA = new Rect();
-        rectA.center = a.center;
         rectA.size = a.size;
+        rectA.center = a.center;
 
         Rect rectB = new Rect();
-        rectB.center = b.center;
         rectB.size = b.size;
+        rectB.center = b.center;
         return rectA.Overlaps(rectB, true);
     }
 
@@ -667,7 +667,10 @@ public static class ROHelper
             list.Add(tf.GetComponent<T>());
         }
 
-        list.AddRange(tf.GetComponentsInChildren<T>(includeInactive));
+        foreach (Transform child in tf)
+        {
+            list.AddRange(child.GetComponentsInChildren<T>(includeInactive));
+        }
 
         return list;
     }

@@ -123,7 +123,7 @@ public class ScrollRectSnap : MonoBehaviour
             // throws.
             Image tarImg = child.GetComponentInChildren<Image>();
             
-            float velocity_fadeSpd = 0.3f;
+            float velocity_fadeSpd = 0f;
             var tarC = tarImg.color;
             tarC.a = Mathf.Min(1f, Mathf.SmoothDamp(tarC.a, tarAlpha, ref velocity_fadeSpd, 0.3f));
 

@@ -11,10 +11,12 @@ public class SpriteLocalize : MonoBehaviour {
     void Awake()
     {
         spriteRenderer = GetComponent<SpriteRenderer>();
-        I2.Loc.LocalizationManager.OnLocalizeEvent += () =>
-        {
-            Localize();
-        };
+        I2.Loc.LocalizationManager.OnLocalizeEvent += Localize;
+    }
+
+    void OnDestroy()
+    {
+        I2.Loc.LocalizationManager.OnLocalizeEvent -= Localize;
     }
     // Use this for initialization
     void Start () {

@@ -128,7 +128,7 @@ public class Tutorial_script : MonoBehaviour {
                         h.script._world.check_moneyData();
                     }else if(i.Equals(4)) {
                         h.script._tuto.tutorial_arr[4].otherUseObject.gameObject.SetActive(false);
-                    }else if(i.Equals(6)) {
+                    }else if(i.Equals(6) && singletone.Instance.On_tutorial.Equals(6)) {
                         h.script._world.gold += 1000;
                         h.script._world.check_moneyData();
                     }else if(i.Equals(7)) {
@@ -300,6 +300,7 @@ public class Tutorial_script : MonoBehaviour {
         for(int i = 0; i < h.script._inven_stats.inven_arr.Length; i++) {
             if(h.script._inven_stats.inven_arr[i].stats.Equals(1) && h.script._inven_stats.inven_arr[i].item.Equals(machine_onoff_arr[a].material_num)) {
                 h.script._inven_stats.inven_arr[i].item_num -= 1;
+                break;
             }
         }
     }

@@ -167,9 +167,8 @@ public class object_mob_script : MonoBehaviour
 
                 h.script._objPool.Get("effect_broken");
 
-                // The loop test calls Random.Range(8, 16) again on every pass, so the number of
-                // coins drawn from the pool varies per kill.
-                for (int x = 0; x < Random.Range(8, 16); x++)
+                // 8 to 15 coins, drawn once per kill.
+                for (int x = 0, coins = Random.Range(8, 16); x < coins; x++)
                 { //돈 다발
                     h.script._objPool.Get("field_coin_00");
                 }

@@ -292,7 +292,7 @@ public class player : MonoBehaviour
 		{
 			frame_talk.SetActive(true);
 			talk_com.transform.localScale = new Vector3 (0.3f, 0.3f, 1f);
-			int randomint = Random.Range (0, 11);
+			int randomint = Random.Range (0, 12);
 			if (I2.Loc.LocalizationManager.CurrentLanguage == "Chinese (Traditional)") 
 			{
 				randomint = randomint + 12;

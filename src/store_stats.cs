@@ -694,7 +694,7 @@ public class store_stats : MonoBehaviour
 				}
 				else
 				{
-					h.script._world.effect_systemtext(13);
+					h.script._world.effect_systemtext(10);
 				}
 			}
 			else
@@ -1188,7 +1188,7 @@ public class store_stats : MonoBehaviour
 					return;
 				}
 			}
-			else if (i.Equals(h.script._inven_stats.pocket_arr.Length - 1))
+			if (i.Equals(h.script._inven_stats.pocket_arr.Length - 1))
 			{
 				h.script._world.effect_systemtext(12);
 			}
@@ -1214,7 +1214,7 @@ public class store_stats : MonoBehaviour
 					return;
 				}
 			}
-			else if (i.Equals(h.script._inven_stats.inven_arr.Length - 1))
+			if (i.Equals(h.script._inven_stats.inven_arr.Length - 1))
 			{
 				h.script._world.effect_systemtext(12);
 			}
@@ -1240,7 +1240,7 @@ public class store_stats : MonoBehaviour
 					return;
 				}
 			}
-			else if (i.Equals(h.script._inven_stats.inven_arr.Length - 1))
+			if (i.Equals(h.script._inven_stats.inven_arr.Length - 1))
 			{
 				h.script._world.effect_systemtext(12);
 			}
@@ -1387,7 +1387,7 @@ public class store_stats : MonoBehaviour
 					return;
 				}
 			}
-			else if (i.Equals(h.script._inven_stats.inven_arr.Length - 1))
+			if (i.Equals(h.script._inven_stats.inven_arr.Length - 1))
 			{
 				h.script._world.effect_systemtext(12);
 			}
@@ -1412,7 +1412,7 @@ public class store_stats : MonoBehaviour
 					return;
 				}
 			}
-			else if (i.Equals(h.script._inven_stats.inven_arr.Length - 1))
+			if (i.Equals(h.script._inven_stats.inven_arr.Length - 1))
 			{
 				h.script._world.effect_systemtext(12);
 			}

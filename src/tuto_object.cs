@@ -58,7 +58,7 @@ public class tuto_object : MonoBehaviour {
                 gameObject.SetActive(false);
                 h.script._player_stats.effectsound_play(8);
                 h.script._objPool.Get("effect_broken");
-                for(int j = 0; j < Random.Range(8, 16); j++) {
+                for(int j = 0, coins = Random.Range(8, 16); j < coins; j++) {
                     h.script._objPool.Get("field_coin_00");
                 }
                 //경험치

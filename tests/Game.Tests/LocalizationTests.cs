@@ -35,6 +35,10 @@ public class LocalizationTests
         LocalizationManager.CurrentLanguage = "Klingon"; // no terms: not taken
         Assert.Equal("Chinese (Simplified)", LocalizationManager.CurrentLanguage);
         Assert.Equal(new[] { sprite.zh_ch, diary.zh_ch, diary.zh_ch }, Shown());
+        var (renderer, icon) = (sprite.GetComponent<SpriteRenderer>(), Play.Get<Image>("diary_0/icon_new"));
+        Play.Restart(); // the old scene's objects are destroyed and no longer follow the language
+        LocalizationManager.CurrentLanguage = "English";
+        Assert.Equal(new[] { sprite.zh_ch, diary.zh_ch }, new[] { renderer.sprite, icon.sprite });
     }
 
     // Job 25: a game scene loaded after the title chose English gets the smaller font once, from the size it had (not again on the next switch);

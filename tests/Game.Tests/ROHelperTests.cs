@@ -41,7 +41,8 @@ public class ROHelperTests
 
         var r = new Bounds(new Vector3(2, 3, 9), new Vector3(4, 2, 1)).Rect();
         Assert.Equal((0f, 2f, 4f, 4f), (r.xMin, r.yMin, r.xMax, r.yMax));
-        Assert.True(ROHelper.Intersets2D(new Bounds(Vector3.zero, Vector3.one * 2), new Bounds(new Vector3(1.5f, 1.5f, 50), Vector3.one)));
+        Assert.True(ROHelper.Intersets2D(new Bounds(Vector3.zero, Vector3.one * 2), new Bounds(new Vector3(-1.2f, 1.2f, 50), Vector3.one)));
+        Assert.False(ROHelper.Intersets2D(new Bounds(Vector3.zero, Vector3.one * 2), new Bounds(new Vector3(1.5f, 1.5f, 0), Vector3.one))); // corners touch
         Assert.False(ROHelper.Intersets2D(new Bounds(Vector3.zero, Vector3.one), new Bounds(new Vector3(3, 0, 0), Vector3.one)));
 
         Assert.Equal(new Vector2(6, 8), ROHelper.ExtendPoint1Point2By(Vector2.zero, new Vector2(3, 4), 5));
@@ -107,15 +108,28 @@ public class ROHelperTests
         }
     }
 
-    // Shuffle: a new list with the same items; the input stays as it was.
+    // Shuffle: a new list with the same items; the input stays as it was. An item moved to a lower index lands there, the rest keep their order.
     [Fact]
     public void ShuffleKeepsTheItems()
     {
+        var moved = new List<int> { 0, 1, 2, 3 };
+        moved.ListPlaceIndexTo(3, 1);
+        Assert.Equal(new[] { 0, 3, 1, 2 }, moved);
         var list = Enumerable.Range(0, 50).ToList();
         var mixed = ROHelper.Shuffle(list);
         Assert.NotSame(list, mixed);
         Assert.Equal(Enumerable.Range(0, 50), list);
         Assert.Equal(Enumerable.Range(0, 50), mixed.OrderBy(x => x));
         Assert.Empty(ROHelper.Shuffle(new List<int>()));
+    }
+
+    // The object's own component once, then its children's.
+    [Fact]
+    public void ComponentInSelfAndChildren()
+    {
+        var parent = new GameObject("parent", typeof(SpriteRenderer));
+        var child = new GameObject("child", typeof(SpriteRenderer));
+        child.transform.SetParent(parent.transform);
+        Assert.Equal(new[] { parent.GetComponent<SpriteRenderer>(), child.GetComponent<SpriteRenderer>() }, ROHelper.GetComponentInSelfAndChildren<SpriteRenderer>(parent.transform, false));
     }
 }

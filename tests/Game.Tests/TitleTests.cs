@@ -60,6 +60,14 @@ public class TitleTests
         Assert.Equal("ChineseSimplified", PlayerPrefs.GetString("language"));
         Assert.Equal("Chinese (Simplified)", LocalizationManager.CurrentLanguage);
         Assert.Null(Play.Get<Image>("imageList00").sprite);
+        // the language test object switches to Traditional and back, the images with it
+        Play.Find("LacationTest").SetActive(true);
+        EngineHost.Step();
+        Play.Do("send LacationTest ClickToChangeLanguage");
+        Assert.Equal("fanlist00", Play.Get<Image>("imageList00").sprite.name);
+        Play.Do("send LacationTest ClickToChangeLanguage");
+        Assert.Equal("Chinese (Simplified)", LocalizationManager.CurrentLanguage);
+        Assert.Null(Play.Get<Image>("imageList00").sprite);
     }
 
     // Job 2: the stand-in refuses the signature, so the start button alerts; its confirm opens the page, quits and closes.

@@ -31,6 +31,8 @@ public class TutorialTests
         Play.Do("send store_stats sellall_junkshop");
         Assert.Equal(7, OnStep);
         Assert.Equal(15000 + sale + 1000, w.gold);
+        Play.Do("send tuto check_tutorial"); // step 6's reward is paid once
+        Assert.Equal(15000 + sale + 1000, w.gold);
         Assert.True(Play.Find("tuto_7_sign_sub").activeSelf);
         w.playerGPS = 5;
         Play.Do("send store_stats home_teleport");

@@ -27,7 +27,7 @@ public class UiTests
         EngineHost.Advance(10f);
         Assert.Equal(-500f, content.localPosition.x, 1);
         Assert.Equal(new[] { 0.7f, 1f, 0.7f }, Scales(content));
-        Assert.True(content.GetChild(1).GetComponent<Image>().color.a > content.GetChild(0).GetComponent<Image>().color.a + 0.2f);
+        Assert.Equal((0.2f, 1f), (System.MathF.Round(content.GetChild(0).GetComponent<Image>().color.a, 2), System.MathF.Round(content.GetChild(1).GetComponent<Image>().color.a, 2)));
         snap.MoveNext();
         snap.MoveNext(); // none after the last
         EngineHost.Advance(10f);
@@ -68,7 +68,7 @@ public class UiTests
         Assert.Equal("Lv.MAX", self.text);
     }
 
-    // FrameByFrameAnimation: frame k shows once k/frame seconds have passed, then the cycle starts again.
+    // FrameByFrameAnimation: frame k shows once k/frame seconds of its cycle have passed; the next cycle starts a whole cycle after the last one.
     [Fact]
     public void FrameByFrameAnimationCycles()
     {
@@ -77,14 +77,14 @@ public class UiTests
         var sr = anim.GetComponent<SpriteRenderer>();
         Play.Find("pop_loading").SetActive(true);
         var changes = new List<(int, string)>();
-        for (int i = 1; i <= 25; i++)
+        for (int i = 1; i <= 27; i++)
         {
             var before = sr.sprite;
             EngineHost.Step();
             if (sr.sprite != before) changes.Add((i, sr.sprite.name));
         }
-        // at 30 frames a second: frame k of each cycle once k/8 s of the cycle have passed (frames 1, 4, 8, 12), then again
-        Assert.Equal(new[] { (1, "sprites00"), (4, "sprites01"), (8, "sprites02"), (12, "sprites03"), (13, "sprites00"), (16, "sprites01"), (20, "sprites02"), (24, "sprites03"), (25, "sprites00") }, changes);
+        // at 30 frames a second: frame k of each cycle once k/8 s of the cycle have passed (frames 1, 4, 8, 12), the last as long as the others
+        Assert.Equal(new[] { (1, "sprites00"), (4, "sprites01"), (8, "sprites02"), (12, "sprites03"), (15, "sprites00"), (19, "sprites01"), (23, "sprites02"), (27, "sprites03") }, changes);
     }
 
     // iphoneXFilter: a screen twice as long as wide (either way) shrinks its object to 0.2; others are left alone.
