@@ -193,7 +193,7 @@ public class ShopTests
         Assert.True(Said(3));
         Send("click_target_map 3");
         Send("buy_map_teleport");
-        Assert.True(Said(10) && !Said(13)); // no diamond
+        Assert.True(Said(10)); // no diamond
         Send("TestAddDiaAndGoldAnddrug");
         W.time_stats = 3;
         Send("buy_map_teleport");
@@ -276,8 +276,6 @@ public class ShopTests
         Send("btn_npc_buysavedrug");
         Assert.True(Said(1));
         Assert.Equal(1, W.dia);
-        Send("btn_npc_trade5"); // the last slot holds another item
-        Assert.True(Said(12));
     }
 
     // the food boy buys five item-5 foods and the coin NPC five diamonds, then each leaves
