@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -95,8 +94,8 @@ public class store_stats : MonoBehaviour
 	public void click_target_store(int a)
 	{
 		h.script._world.sound_play(2);
-		list_store_arr[target_num_store].target.SetActive(value: false);
-		list_store_arr[a].target.SetActive(value: true);
+		list_store_arr[target_num_store].target.SetActive(false);
+		list_store_arr[a].target.SetActive(true);
 		target_num_store = a;
 		text_price_store.text = Currency.currency(h.script._all_stats.item_arr[list_store_arr[target_num_store].item_num].buy_price);
 	}
@@ -133,8 +132,8 @@ public class store_stats : MonoBehaviour
 	public void click_target_store2(int a)
 	{
 		h.script._world.sound_play(2);
-		list_store2_arr[target_num_store2].target.SetActive(value: false);
-		list_store2_arr[a].target.SetActive(value: true);
+		list_store2_arr[target_num_store2].target.SetActive(false);
+		list_store2_arr[a].target.SetActive(true);
 		target_num_store2 = a;
 		text_price_store2.text = Currency.currency(h.script._all_stats.item_arr[list_store2_arr[target_num_store2].item_num].buy_price);
 	}
@@ -191,8 +190,8 @@ public class store_stats : MonoBehaviour
 	public void click_target_cookie(int a)
 	{
 		h.script._world.sound_play(2);
-		target_cookie[target_num_cookie].SetActive(value: false);
-		target_cookie[a].SetActive(value: true);
+		target_cookie[target_num_cookie].SetActive(false);
+		target_cookie[a].SetActive(true);
 		target_num_cookie = a;
 	}
 
@@ -218,8 +217,8 @@ public class store_stats : MonoBehaviour
 	public void click_target_stall(int a)
 	{
 		h.script._world.sound_play(2);
-		list_stall_arr[target_num_stall].target.SetActive(value: false);
-		list_stall_arr[a].target.SetActive(value: true);
+		list_stall_arr[target_num_stall].target.SetActive(false);
+		list_stall_arr[a].target.SetActive(true);
 		target_num_stall = a;
 		text_price_stall.text = Currency.currency(h.script._all_stats.item_arr[list_stall_arr[target_num_stall].item_num].buy_price);
 	}
@@ -276,8 +275,8 @@ public class store_stats : MonoBehaviour
 	public void click_target_magicstore(int a)
 	{
 		h.script._world.sound_play(2);
-		list_magicstore_arr[target_num_magicstore].target.SetActive(value: false);
-		list_magicstore_arr[a].target.SetActive(value: true);
+		list_magicstore_arr[target_num_magicstore].target.SetActive(false);
+		list_magicstore_arr[a].target.SetActive(true);
 		target_num_magicstore = a;
 		text_price_magicstore.text = Currency.currency(h.script._all_stats.item_arr[list_magicstore_arr[target_num_magicstore].item_num].buy_price);
 	}
@@ -314,8 +313,8 @@ public class store_stats : MonoBehaviour
 	public void click_target_status(int a)
 	{
 		h.script._world.sound_play(2);
-		target_status[target_num_status].SetActive(value: false);
-		target_status[a].SetActive(value: true);
+		target_status[target_num_status].SetActive(false);
+		target_status[a].SetActive(true);
 		target_num_status = a;
 		if (h.script._player_stats.player_arr[a].player_skilllevel >= h.script._player_stats.player_arr[a].max_skilllevel)
 		{
@@ -490,8 +489,8 @@ public class store_stats : MonoBehaviour
 	public void click_target_sot(int a)
 	{
 		h.script._world.sound_play(2);
-		target_sot[target_num_sot].SetActive(value: false);
-		target_sot[a].SetActive(value: true);
+		target_sot[target_num_sot].SetActive(false);
+		target_sot[a].SetActive(true);
 		target_num_sot = a;
 		check_sot_button();
 	}
@@ -511,7 +510,7 @@ public class store_stats : MonoBehaviour
 				text_button_sot.text = I2.Loc.ScriptLocalization.Get("mian_sot_change");
 			}
 		}
-		else if (h.script._all_stats.cart_arr[target_num_sot].gold_price > 0L)
+		else if (h.script._all_stats.cart_arr[target_num_sot].gold_price > 0)
 		{
 			m_imgPayMent.sprite = m_spPayMent[0];
 			text_price_sot.text = Currency.currency(h.script._all_stats.cart_arr[target_num_sot].gold_price);
@@ -529,7 +528,7 @@ public class store_stats : MonoBehaviour
 	{
 		if (h.script._all_stats.cart_arr[target_num_sot].get.Equals(0))
 		{
-			if (h.script._all_stats.cart_arr[target_num_sot].gold_price > 0L)
+			if (h.script._all_stats.cart_arr[target_num_sot].gold_price > 0)
 			{
 				if (h.script._world.gold >= h.script._all_stats.cart_arr[target_num_sot].gold_price)
 				{
@@ -579,9 +578,9 @@ public class store_stats : MonoBehaviour
 		h.script._world.sound_play(2);
 		for (int i = 0; i < target_map.Length; i++)
 		{
-			target_map[i].SetActive(value: false);
+			target_map[i].SetActive(false);
 		}
-		target_map[a].SetActive(value: true);
+		target_map[a].SetActive(true);
 		target_num_map = a;
 	}
 
@@ -595,7 +594,7 @@ public class store_stats : MonoBehaviour
 				h.script._world.playerGPS = 22;
 				h.script._world.check_minimee();
 				h.script._world.effect(0);
-				h.script._world.gold -= 1000L;
+				h.script._world.gold -= 1000;
 				h.script._world.check_moneyData();
 				if (singletone.Instance.On_tutorial.Equals(7))
 				{
@@ -719,17 +718,17 @@ public class store_stats : MonoBehaviour
 	public void click_target_vaccine(int a)
 	{
 		h.script._world.sound_play(2);
-		target_vaccine[target_num_vaccine].SetActive(value: false);
-		target_vaccine[a].SetActive(value: true);
+		target_vaccine[target_num_vaccine].SetActive(false);
+		target_vaccine[a].SetActive(true);
 		target_num_vaccine = a;
 	}
 
 	public void make_vaccine()
 	{
-		h.script._tuto.tutorial_arr[4].sign_object.gameObject.SetActive(value: false);
+		h.script._tuto.tutorial_arr[4].sign_object.gameObject.SetActive(false);
 		if (singletone.Instance.On_tutorial < 6)
 		{
-			h.script._tuto.tutorial_arr[4].otherUseObject.gameObject.SetActive(value: true);
+			h.script._tuto.tutorial_arr[4].otherUseObject.gameObject.SetActive(true);
 		}
 		if (h.script._world.zombie_stats[0] != 8)
 		{
@@ -737,7 +736,7 @@ public class store_stats : MonoBehaviour
 			{
 				if (h.script._world.drug >= h.script._all_stats.vaccine_arr[target_num_vaccine].drug)
 				{
-					if (!(h.script._world.generator < 400f))
+					if (h.script._world.generator >= 400f)
 					{
 						if (h.script._world.zombie_change_ing.Equals(0))
 						{
@@ -754,7 +753,7 @@ public class store_stats : MonoBehaviour
 							h.script._quest.quest_plus(22, 1);
 							if (h.script._tuto.tutorial_arr[7].tuto_completed == 1)
 							{
-								closeBtn.SetActive(value: true);
+								closeBtn.SetActive(true);
 							}
 							h.script._world.effect(2);
 						}
@@ -795,7 +794,7 @@ public class store_stats : MonoBehaviour
 		h.script._world.start_zombie_change(thisTargetVaccinNum);
 		h.script._world.vaccine_effect_color(thisTargetVaccinNum);
 		h.script._quest.quest_plus(22, 1);
-		closeBtn.SetActive(value: false);
+		closeBtn.SetActive(false);
 		h.script._world.ui_exit_with_sound(31);
 	}
 
@@ -883,28 +882,28 @@ public class store_stats : MonoBehaviour
 	public void click_target_inven(int a)
 	{
 		h.script._world.sound_play(2);
-		target_inven[target_num_inven].SetActive(value: false);
-		target_inven[a].SetActive(value: true);
+		target_inven[target_num_inven].SetActive(false);
+		target_inven[a].SetActive(true);
 		target_num_inven = a;
 	}
 
 	public void ask_drop()
 	{
-		Debug.Log((object)("dev:" + target_num_inven));
+		Debug.Log("dev:" + target_num_inven);
 		if (cart.activeSelf)
 		{
 			if (target_num_inven < 30)
 			{
-				Debug.Log((object)"dev: 流程1");
+				Debug.Log("dev: 流程1");
 				if (h.script._inven_stats.inven_arr[target_num_inven].stats.Equals(1))
 				{
-					Debug.Log((object)"dev: 流程2");
-					frame_drop.SetActive(value: true);
+					Debug.Log("dev: 流程2");
+					frame_drop.SetActive(true);
 				}
 			}
 			else if (h.script._inven_stats.pocket_arr[target_num_inven - 30].stats.Equals(1))
 			{
-				frame_drop.SetActive(value: true);
+				frame_drop.SetActive(true);
 			}
 		}
 		else
@@ -915,14 +914,14 @@ public class store_stats : MonoBehaviour
 
 	public void ask_drop_vaccia()
 	{
-		Debug.Log((object)("dev:" + target_num_inven));
+		Debug.Log("dev:" + target_num_inven);
 		if (target_num_inven < 30)
 		{
 			h.script._world.effect_systemtext(39);
 		}
 		else if (h.script._inven_stats.pocket_arr[target_num_inven - 30].stats.Equals(1))
 		{
-			frame_drop.SetActive(value: true);
+			frame_drop.SetActive(true);
 		}
 		else
 		{
@@ -932,7 +931,7 @@ public class store_stats : MonoBehaviour
 
 	public void ask_drop_no()
 	{
-		frame_drop.SetActive(value: false);
+		frame_drop.SetActive(false);
 	}
 
 	public void btn_drop_inven()
@@ -1115,9 +1114,9 @@ public class store_stats : MonoBehaviour
 
 	public void btn_npc_trade0()
 	{
-		if (h.script._world.gold >= 500000L)
+		if (h.script._world.gold >= 500000)
 		{
-			h.script._world.gold -= 500000L;
+			h.script._world.gold -= 500000;
 			h.script._world.drug += 1000;
 			h.script._world.check_moneyData();
 			h.script._quest.quest_plus(17, 1);
@@ -1135,7 +1134,7 @@ public class store_stats : MonoBehaviour
 		if (h.script._world.dia >= 1)
 		{
 			h.script._world.dia--;
-			h.script._world.gold += 50000L;
+			h.script._world.gold += 50000;
 			h.script._world.check_moneyData();
 			h.script._quest.quest_plus(17, 1);
 			h.script._world.effect_success();
@@ -1152,7 +1151,7 @@ public class store_stats : MonoBehaviour
 		if (h.script._world.drug >= 500)
 		{
 			h.script._world.drug -= 500;
-			h.script._world.gold += 250000L;
+			h.script._world.gold += 250000;
 			h.script._world.check_moneyData();
 			h.script._quest.quest_plus(17, 1);
 			h.script._world.effect_success();
@@ -1169,7 +1168,7 @@ public class store_stats : MonoBehaviour
 		if (h.script._world.IsInFever)
 		{
 			h.script._world.effect_systemtext(26);
-			Debug.Log((object)"In fever");
+			Debug.Log("In fever");
 			return;
 		}
 		for (int i = 0; i < h.script._inven_stats.pocket_arr.Length; i++)
@@ -1276,7 +1275,7 @@ public class store_stats : MonoBehaviour
 			if (h.script._inven_stats.pocket_arr[i].stats.Equals(1) && h.script._inven_stats.pocket_arr[i].item.Equals(5))
 			{
 				h.script._inven_stats.pocket_arr[i].stats = 0;
-				h.script._world.gold += 10000L;
+				h.script._world.gold += 10000;
 				h.script._world.check_moneyData();
 				h.script._world.check_pocket();
 				h.script._world.check_weight();
@@ -1285,7 +1284,7 @@ public class store_stats : MonoBehaviour
 				sell_food_time++;
 				if (sell_food_time % 5 == 0)
 				{
-					h.script._world.SetBuyFoodBoyState(state: false);
+					h.script._world.SetBuyFoodBoyState(false);
 				}
 				break;
 			}
@@ -1298,7 +1297,7 @@ public class store_stats : MonoBehaviour
 
 	public void btn_npc_goldtodia()
 	{
-		if (h.script._world.gold >= 100000L)
+		if (h.script._world.gold >= 100000)
 		{
 			if (!h.script._world.npc_coin_to_gems.activeSelf)
 			{
@@ -1308,9 +1307,9 @@ public class store_stats : MonoBehaviour
 			sell_gold_time++;
 			if (sell_gold_time % 5 == 0)
 			{
-				h.script._world.SetCoinsNpcState(state: false);
+				h.script._world.SetCoinsNpcState(false);
 			}
-			h.script._world.gold -= 100000L;
+			h.script._world.gold -= 100000;
 			h.script._world.dia++;
 			h.script._world.check_moneyData();
 			h.script._world.effect_success();
@@ -1337,7 +1336,7 @@ public class store_stats : MonoBehaviour
 					h.script._world.check_weight();
 					h.script._world.effect_success();
 					h.script._world.sound_play(11);
-					Debug.Log((object)"bug drug");
+					Debug.Log("bug drug");
 					return;
 				}
 			}
@@ -1354,7 +1353,7 @@ public class store_stats : MonoBehaviour
 					h.script._world.check_weight();
 					h.script._world.effect_success();
 					h.script._world.sound_play(11);
-					Debug.Log((object)"bug drug new");
+					Debug.Log("bug drug new");
 					break;
 				}
 				if (j.Equals(h.script._inven_stats.inven_arr.Length - 1))
@@ -1378,7 +1377,7 @@ public class store_stats : MonoBehaviour
 				if (h.script._inven_stats.inven_arr[i].item.Equals(49))
 				{
 					h.script._inven_stats.inven_arr[i].item_num--;
-					h.script._world.gold += 5000000L;
+					h.script._world.gold += 5000000;
 					h.script._world.check_moneyData();
 					h.script._world.check_inven();
 					h.script._world.check_weight();
@@ -1403,7 +1402,7 @@ public class store_stats : MonoBehaviour
 				if (h.script._inven_stats.inven_arr[i].item.Equals(46))
 				{
 					h.script._inven_stats.inven_arr[i].item_num--;
-					h.script._world.gold += 5000000L;
+					h.script._world.gold += 5000000;
 					h.script._world.check_moneyData();
 					h.script._world.check_inven();
 					h.script._world.check_weight();
@@ -1422,7 +1421,7 @@ public class store_stats : MonoBehaviour
 	public void TestAddDiaAndGoldAnddrug()
 	{
 		h.script._world.dia += 1000;
-		h.script._world.gold += 1000000L;
+		h.script._world.gold += 1000000;
 		h.script._world.drug += 50000;
 		h.script._world.check_moneyData();
 	}
