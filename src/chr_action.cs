@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public class chr_action : MonoBehaviour, IPointerUpHandler, IEventSystemHandler, IPointerDownHandler
+public class chr_action : MonoBehaviour, IPointerUpHandler, IPointerDownHandler
 {
 	public virtual void OnPointerDown(PointerEventData ped)
 	{

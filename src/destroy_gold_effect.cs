@@ -13,23 +13,22 @@ public class destroy_gold_effect : MonoBehaviour
 	{
 		// ToString("000") pads to three characters, so 45 gives '0','4','5'; each character's
 		// digit value indexes num_image.
-		char[] array = h.script._all_stats.machine_arr[0].num[h.script._world.machine_level[0]].ToString("000").ToCharArray();
-		for (int i = 0; i < array.Length; i++)
+		char[] digits = h.script._all_stats.machine_arr[0].num[h.script._world.machine_level[0]].ToString("000").ToCharArray();
+		for (int i = 0; i < digits.Length; i++)
 		{
-			this.num[i].GetComponent<SpriteRenderer>().sprite = h.script._world.num_image[int.Parse(array[i].ToString())];
+			num[i].GetComponent<SpriteRenderer>().sprite = h.script._world.num_image[int.Parse(digits[i].ToString())];
 		}
-		Vector3 position = h.script._player.atk_spot.transform.position;
-		base.gameObject.transform.position = position;
-		base.Invoke("Destroy", 0.97f);
+		gameObject.transform.position = h.script._player.atk_spot.transform.position;
+		Invoke("Destroy", 0.97f);
 	}
 
 	private void Destroy()
 	{
-		h.script._objPool.Free(base.gameObject);
+		h.script._objPool.Free(gameObject);
 	}
 
 	private void OnDisable()
 	{
-		base.CancelInvoke();
+		CancelInvoke();
 	}
 }

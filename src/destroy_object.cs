@@ -10,18 +10,17 @@ public class destroy_object : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		Vector3 position = h.script._player.atk_spot.transform.position;
-		base.gameObject.transform.position = position;
-		base.Invoke("Destroy", 0.97f);
+		gameObject.transform.position = h.script._player.atk_spot.transform.position;
+		Invoke("Destroy", 0.97f);
 	}
 
 	private void Destroy()
 	{
-		h.script._objPool.Free(base.gameObject);
+		h.script._objPool.Free(gameObject);
 	}
 
 	private void OnDisable()
 	{
-		base.CancelInvoke();
+		CancelInvoke();
 	}
 }

@@ -12,21 +12,20 @@ public class destroy_pill_effect : MonoBehaviour
 	private void OnEnable()
 	{
 		// "00" pads single digits, so 7 gives '0','7'; only the first two characters are drawn.
-		char[] array = h.script._all_stats.machine_arr[1].num[h.script._world.machine_level[1]].ToString("00").ToCharArray();
-		this.num[0].GetComponent<SpriteRenderer>().sprite = h.script._world.num_image[int.Parse(array[0].ToString())];
-		this.num[1].GetComponent<SpriteRenderer>().sprite = h.script._world.num_image[int.Parse(array[1].ToString())];
-		Vector3 position = h.script._player.atk_spot.transform.position;
-		base.gameObject.transform.position = position;
-		base.Invoke("Destroy", 0.97f);
+		char[] digits = h.script._all_stats.machine_arr[1].num[h.script._world.machine_level[1]].ToString("00").ToCharArray();
+		num[0].GetComponent<SpriteRenderer>().sprite = h.script._world.num_image[int.Parse(digits[0].ToString())];
+		num[1].GetComponent<SpriteRenderer>().sprite = h.script._world.num_image[int.Parse(digits[1].ToString())];
+		gameObject.transform.position = h.script._player.atk_spot.transform.position;
+		Invoke("Destroy", 0.97f);
 	}
 
 	private void Destroy()
 	{
-		h.script._objPool.Free(base.gameObject);
+		h.script._objPool.Free(gameObject);
 	}
 
 	private void OnDisable()
 	{
-		base.CancelInvoke();
+		CancelInvoke();
 	}
 }

@@ -38,7 +38,7 @@ public class effect_field_coin_script : MonoBehaviour
             object_coin.constraints = RigidbodyConstraints2D.FreezePosition;
             h.script._world.sound_play(17);
             anim_get.SetTrigger("get");
-            h.script._world.gold += (long)2;
+            h.script._world.gold += 2;
             h.script._world.check_moneyData();
         }
     }

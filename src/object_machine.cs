@@ -17,7 +17,7 @@ public class object_machine : MonoBehaviour
 
 	private void Start()
 	{
-		object_anim = base.gameObject.GetComponent<Animator>();
+		object_anim = gameObject.GetComponent<Animator>();
 	}
 
 	private void OnTriggerEnter2D(Collider2D col)

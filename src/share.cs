@@ -79,7 +79,7 @@ public class share : MonoBehaviour
 
         if (m_androidObj != null)
         {
-            m_androidObj.Call("ShareApp", new object[3] { "分享文本", "分享标题", mFileName });
+            m_androidObj.Call("ShareApp", new object[] { "分享文本", "分享标题", mFileName });
         } 
     }
 
