@@ -1,7 +1,7 @@
 /*
  * Switches between Simplified and Traditional Chinese, applying the choice through I2's
- * SetLanguage and to the localized images. The counter i sets which one is used, and Start applies
- * Simplified once.
+ * SetLanguage and to the localized images. The counter clickCount sets which one is used, and
+ * Start applies Simplified once.
  */
 using I2.Loc;
 using UnityEngine;
@@ -13,7 +13,7 @@ public class LacationTest : MonoBehaviour
 	[SerializeField]
 	private ImageLacation m_setImage;
 
-	private int i;
+	private int clickCount;
 
 	private void Start()
 	{
@@ -23,8 +23,8 @@ public class LacationTest : MonoBehaviour
 
 	public void ClickToChangeLanguage()
 	{
-		// Even i picks Simplified and odd i picks Traditional; i counts calls from 0.
-		if (i % 2 == 0)
+		// Even clickCount picks Simplified and odd picks Traditional; it counts calls from 0.
+		if (clickCount % 2 == 0)
 		{
 			m_setlanguage._Language = "Chinese (Simplified)";
 			m_setImage.InitLanguage("Chinese (Simplified)");
@@ -38,6 +38,6 @@ public class LacationTest : MonoBehaviour
 			m_setImage.InitLanguage("Chinese (Traditional)");
 			Debug.Log(m_setlanguage._Language);
 		}
-		i++;
+		clickCount++;
 	}
 }

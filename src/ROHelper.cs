@@ -293,11 +293,11 @@ public static class ROHelper
     /// </summary>
     public static Vector2 ExtendPoint1Point2By(Vector2 A, Vector2 B, float length)
     {
-        var AtoBVector = Vector2.zero;
+        var point = Vector2.zero;
         float distance = Vector2.Distance(A, B);
-        AtoBVector.x = B.x + (B.x - A.x) / distance * length;
-        AtoBVector.y = B.y + (B.y - A.y) / distance * length;
-        return AtoBVector;
+        point.x = B.x + (B.x - A.x) / distance * length;
+        point.y = B.y + (B.y - A.y) / distance * length;
+        return point;
     }
 
     /// <summary>
@@ -393,11 +393,11 @@ public static class ROHelper
     public static void PlaceByScreenRatio(RectTransform t)
     {
         float ratio = (float) Screen.width / Screen.height;
-        float maxHeight = 0.56f;
+        float maxRatio = 0.56f;
 
-        if (ratio > maxHeight)
+        if (ratio > maxRatio)
         {
-            float r = maxHeight / ratio;
+            float r = maxRatio / ratio;
 
             Vector2 localP = t.anchoredPosition;
             localP.y *= r;
@@ -412,11 +412,11 @@ public static class ROHelper
     public static void ScaleByScreenRatio(Transform t)
     {
         float ratio = (float) Screen.width / Screen.height;
-        float maxHeight = 0.56f;
+        float maxRatio = 0.56f;
 
-        if (ratio > maxHeight)
+        if (ratio > maxRatio)
         {
-            float r = maxHeight / ratio;
+            float r = maxRatio / ratio;
 
             t.localScale = new Vector3(r * t.localScale.x, r * t.localScale.y, r * t.localScale.z);
         }
@@ -430,11 +430,11 @@ public static class ROHelper
     {
         Vector3 localScale = Vector3.one;
         float ratio = (float) Screen.width / Screen.height;
-        float maxHeight = 0.56f;
+        float maxRatio = 0.56f;
 
-        if (ratio > maxHeight)
+        if (ratio > maxRatio)
         {
-            float r = maxHeight / ratio;
+            float r = maxRatio / ratio;
 
             return new Vector3(r * t.localScale.x, r * t.localScale.y, r * t.localScale.z);
         }
@@ -552,9 +552,9 @@ public static class ROHelper
             thisCam = Camera.main;
         }
 
-        Vector3 rightTop = thisCam.ViewportToWorldPoint(new Vector3(1f, 0f, zPos - thisCam.transform.position.z));
-        Vector3 leftBottom = thisCam.ViewportToWorldPoint(new Vector3(0f, 1f, zPos - thisCam.transform.position.z));
-        return new Rect(leftBottom.x, rightTop.y, rightTop.x - leftBottom.x, leftBottom.y - rightTop.y);
+        Vector3 rightBottom = thisCam.ViewportToWorldPoint(new Vector3(1f, 0f, zPos - thisCam.transform.position.z));
+        Vector3 leftTop = thisCam.ViewportToWorldPoint(new Vector3(0f, 1f, zPos - thisCam.transform.position.z));
+        return new Rect(leftTop.x, rightBottom.y, rightBottom.x - leftTop.x, leftTop.y - rightBottom.y);
     }
 
     /// <summary>

@@ -218,7 +218,6 @@ public class ScrollRectSnap : MonoBehaviour
 
     public void MovePrevious()
     {
-        var count = scroll.content.childCount;
         if (tarIndex - 1 > -1)
         {
             tarIndex -= 1;

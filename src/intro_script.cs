@@ -239,9 +239,9 @@ public class intro_script : MonoBehaviour
 		pop_intro.SetActive(true);
 		pop_intro.transform.GetChild(0).gameObject.SetActive(false);
 		story_cover.gameObject.SetActive(true);
-		Vector2 uIRootCanvasSize = ROHelper.GetUIRootCanvasSize(story_cover.transform);
-		story_cover.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
-		story_cover.GetComponent<RectTransform>().DOAnchorPosY(0f - uIRootCanvasSize.y - 5f, 0.3f);
+		Vector2 canvasSize = ROHelper.GetUIRootCanvasSize(story_cover.transform);
+		story_cover.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+		story_cover.GetComponent<RectTransform>().DOAnchorPosY(-canvasSize.y - 5f, 0.3f);
 		btn_next.transform.localScale = Vector3.zero;
 		btn_next.gameObject.SetActive(false);
 		yield return new WaitForSeconds(0.6f);
@@ -260,9 +260,9 @@ public class intro_script : MonoBehaviour
 	/// </summary>
 	public IEnumerator IE_BTN_NextAnim()
 	{
-		Vector2 uIRootCanvasSize = ROHelper.GetUIRootCanvasSize(story_cover.transform);
-		story_cover.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
-		story_cover.GetComponent<RectTransform>().DOAnchorPosY(0f - uIRootCanvasSize.y - 5f, 0.3f);
+		Vector2 canvasSize = ROHelper.GetUIRootCanvasSize(story_cover.transform);
+		story_cover.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+		story_cover.GetComponent<RectTransform>().DOAnchorPosY(-canvasSize.y - 5f, 0.3f);
 		btn_next.transform.DOScale(0f, 0.2f).SetEase(Ease.InBack);
 		btn_next.GetComponent<Button>().interactable = false;
 		yield return new WaitForSeconds(0.2f);

@@ -285,7 +285,7 @@ public class quest_stats : MonoBehaviour
             quest_sub_arr[num].icon_alarm.SetActive(true);
             check_quest_alarm();
         }
-        quest_sub_arr[num].text_level.text = string.Format(quest_sub_arr[num].level.ToString());
+        quest_sub_arr[num].text_level.text = quest_sub_arr[num].level.ToString();
         if (quest_sub_arr[num].reward_type.Equals(0) || quest_sub_arr[num].reward_type.Equals(1))
         {
             quest_sub_arr[num].text_reward.text = string.Format("{0}", Currency.currency(quest_sub_arr[num].reward + quest_sub_arr[num].level * quest_sub_arr[num].reward_per_level));

@@ -86,7 +86,7 @@ public class share_control : MonoBehaviour
         try
         {
             byte[] buffer = client.OpenPostUrl(TestServer, null, form);
-            string result = buffer.GetContent("utf-8").ToString();
+            string result = buffer.GetContent("utf-8");
             Dictionary<string, string> res = client.JsonToDict(result);
             if (int.Parse(res["resultCode"]) == 0)
             {
@@ -110,7 +110,7 @@ public class share_control : MonoBehaviour
         try
         {
             byte[] buffer = client.OpenPostUrl(TestServer, null, form);
-            string result = buffer.GetContent("utf-8").ToString();
+            string result = buffer.GetContent("utf-8");
             Dictionary<string, string> res = client.JsonToDict(result);
             if (int.Parse(res["resultCode"]) == 0)
             {
@@ -133,7 +133,7 @@ public class share_control : MonoBehaviour
         try
         {
             byte[] buffer = client.OpenPostUrl(VerifyServer, null, form);
-            string result = buffer.GetContent("utf-8").ToString();
+            string result = buffer.GetContent("utf-8");
             _redeemResult = client.JsonToDict(result);
         }
         catch (System.Exception)
