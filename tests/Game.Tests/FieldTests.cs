@@ -1,4 +1,4 @@
-// Job 9: breaking field objects (object_script, object_mob_script, ObjectPoolManager, the effects): damage and criticals,
+// Breaking field objects (object_script, object_mob_script, ObjectPoolManager, the effects): damage and criticals,
 // the health bar, kill rewards, the special objects and the drink-button hint.
 using System.Linq;
 using UnityEngine;

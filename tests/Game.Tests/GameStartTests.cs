@@ -1,4 +1,4 @@
-// Job 7: the game's start-up (world_stats.Start, singletone): saves loaded into the world, HUD and tutorial shown,
+// The game's start-up (world_stats.Start, singletone): saves loaded into the world, HUD and tutorial shown,
 // offline time measured.
 using System;
 using UnityEngine;

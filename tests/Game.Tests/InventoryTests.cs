@@ -1,4 +1,4 @@
-// Inventory and zombie care (issue 8, job 15): selecting a slot, using a health item, dropping, feeding the zombie
+// Inventory and zombie care: selecting a slot, using a health item, dropping, feeding the zombie
 // water and food and reviving it, sent to store_stats as the inventory buttons' onClick does.
 using System.Linq;
 using Xunit;
@@ -25,7 +25,7 @@ public class InventoryTests
         W.check_inven();
     }
 
-    // job 15: select a pocket slot and use its health item, drop an inventory slot, feed the zombie, revive it
+    // Select a pocket slot and use its health item, drop an inventory slot, feed the zombie, revive it
     [Fact]
     public void Select_use_drop_feed_and_revive()
     {

@@ -1,4 +1,4 @@
-// Tests of the localized parts of the game scene (issue 8, job 25): sprites, icons, terms, font size and letter spacing.
+// Tests of the localized parts of the game scene: sprites, icons, terms, font size and letter spacing.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -9,7 +9,7 @@ using Xunit;
 
 public class LocalizationTests
 {
-    // Job 25: each language switch sets the localized sprite (English restoring its scale), the diary's "new" icons
+    // Each language switch sets the localized sprite (English restoring its scale), the diary's "new" icons
     // (zh_ch for Simplified, zh_tw for Traditional), the term's text and the English font size (3 smaller, then restored).
     [Fact]
     public void SwitchingLanguageUpdatesSpritesIconsAndFont()
@@ -41,7 +41,7 @@ public class LocalizationTests
         Assert.Equal(new[] { sprite.zh_ch, diary.zh_ch }, new[] { renderer.sprite, icon.sprite });
     }
 
-    // Job 25: a game scene loaded after the title chose English gets the smaller font once, from the size it had (not again on the next switch);
+    // A game scene loaded after the title chose English gets the smaller font once, from the size it had (not again on the next switch);
     // a term without a translation leaves the size alone.
     [Fact]
     public void EnglishFontSizeFromBackupAndMissingTerm()
@@ -59,7 +59,7 @@ public class LocalizationTests
         Assert.Equal(27, label.fontSize);
     }
 
-    // Job 25: under a Chinese system language each letter's six vertices move by its place times 14 * fontSize / 100, less the
+    // Under a Chinese system language each letter's six vertices move by its place times 14 * fontSize / 100, less the
     // line's share for its alignment, a line break skipping its quad; other languages add no spacing; a mesh shorter than
     // the text is left as it was.
     [Fact]

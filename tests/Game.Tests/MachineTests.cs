@@ -1,4 +1,4 @@
-// Job 10: the machines (object_machine, store_stats' machine upgrade, Tutorial_script's machine repairs): hits pay gold,
+// The machines (object_machine, store_stats' machine upgrade, Tutorial_script's machine repairs): hits pay gold,
 // drug or generator with their popups; upgrading with materials and levelling up; the tutorial's repairs.
 using System.Linq;
 using UnityEngine;

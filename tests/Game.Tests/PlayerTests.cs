@@ -1,4 +1,4 @@
-// Job 8: the player (player.cs, chr_joystick, chr_action, spot_icon_script): moving and turning, the attack button,
+// The player (player.cs, chr_joystick, chr_action, spot_icon_script): moving and turning, the attack button,
 // auto-attack with its item, and what the player touches.
 using UnityEngine;
 using UnityEngine.UI;

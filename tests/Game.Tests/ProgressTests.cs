@@ -1,11 +1,11 @@
-// Jobs 18 (player stats) and 19 (quests) through the game scene's player_stats, store_stats and quest_stats.
+// Player stats and quests through the game scene's player_stats, store_stats and quest_stats.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class ProgressTests
 {
-    // Job 18: experience levels the player up (10 points), the status shop spends 3 points a press, 10 skill exp a level.
+    // Experience levels the player up (10 points), the status shop spends 3 points a press, 10 skill exp a level.
     [Fact]
     public void LevelUpAndSkillUpgradeShowAndAreSaved()
     {
@@ -35,7 +35,7 @@ public class ProgressTests
         Assert.Equal((2, 1, 1), (ps.player_level, ps.player_arr[1].player_skilllevel, ps.level_point));
     }
 
-    // Job 18: below the threshold (3 + level x 3.6) no level; a skill at its maximum takes no points and shows MAX.
+    // Below the threshold (3 + level x 3.6) no level; a skill at its maximum takes no points and shows MAX.
     [Fact]
     public void LevelThresholdAndMaxSkill()
     {
@@ -60,7 +60,7 @@ public class ProgressTests
         Assert.True(ps.player_arr[0].max.activeSelf);
     }
 
-    // Job 19: progress shows, completion raises the alarm, the reward pays diamonds once, and all of it is saved.
+    // Progress shows, completion raises the alarm, the reward pays diamonds once, and all of it is saved.
     [Fact]
     public void QuestProgressRewardAndSave()
     {
@@ -92,7 +92,7 @@ public class ProgressTests
         Assert.False(q.quest_arr[1].icon_reward.activeSelf);
     }
 
-    // Job 19: an item reward goes into the first empty pocket slot; with the pocket full it is refused and kept.
+    // An item reward goes into the first empty pocket slot; with the pocket full it is refused and kept.
     [Fact]
     public void QuestItemRewardNeedsPocketRoom()
     {
@@ -112,7 +112,7 @@ public class ProgressTests
         Assert.True(q.quest_alarm.activeSelf);
     }
 
-    // Job 19: sub-quests fill to their max, pay gold, drug or diamonds growing with the level, and keep count and level.
+    // Sub-quests fill to their max, pay gold, drug or diamonds growing with the level, and keep count and level.
     [Fact]
     public void SubQuestsRewardByTypeAndLevel()
     {
@@ -152,7 +152,7 @@ public class ProgressTests
         Assert.Equal("1/10", q.quest_sub_arr[3].text_gage.text);
     }
 
-    // Job 19: tab 0 shows panels 0 and 2, any other tab 1 and 3.
+    // Tab 0 shows panels 0 and 2, any other tab 1 and 3.
     [Fact]
     public void QuestTabs()
     {

@@ -1,4 +1,4 @@
-// Job 27: ROHelper's documented rules, by plain calls of its static methods.
+// ROHelper's documented rules, by plain calls of its static methods.
 using System;
 using System.Collections.Generic;
 using System.Linq;

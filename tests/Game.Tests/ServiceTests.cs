@@ -1,4 +1,4 @@
-// Jobs 21 (purchases, redeem), 22 (ads), 23 (share) and 24 (rating) through the game scene and the service stand-ins.
+// Purchases, redeem, ads, share and rating through the game scene and the service stand-ins.
 using System;
 using System.IO;
 using UnityEngine;
@@ -18,7 +18,7 @@ public class ServiceTests
         Assert.True(done());
     }
 
-    // Job 21: buying answers unpaid and hides the loading view; only the billing SDK's purchase-complete callback pays.
+    // Buying answers unpaid and hides the loading view; only the billing SDK's purchase-complete callback pays.
     [Fact]
     public void PurchaseUnpaidThenCompleted()
     {
@@ -39,7 +39,7 @@ public class ServiceTests
         Assert.Equal(dia + 9900, Play.Restart()._world.dia);
     }
 
-    // Job 21: the redeem dialog refuses (system text 22), the service refuses a code (refused hint); an accepted code pays 50.
+    // The redeem dialog refuses (system text 22), the service refuses a code (refused hint); an accepted code pays 50.
     [Fact]
     public void RedeemRefusedByDialogAndService()
     {
@@ -75,7 +75,7 @@ public class ServiceTests
         Assert.Equal(dia + 50, w.dia);
     }
 
-    // Job 22: a rewarded video reports its result to AdsManager's object; GetReward and VideoFail run the latest stored callbacks.
+    // A rewarded video reports its result to AdsManager's object; GetReward and VideoFail run the latest stored callbacks.
     [Fact]
     public void RewardedVideoAndStoredCallbacks()
     {
@@ -100,7 +100,7 @@ public class ServiceTests
         Assert.True(ads.adFail_Notice.activeSelf);
     }
 
-    // Job 22: an interstitial logs its analytics click event, then is shown.
+    // An interstitial logs its analytics click event, then is shown.
     [Fact]
     public void InterstitialLogsItsEvent()
     {
@@ -109,7 +109,7 @@ public class ServiceTests
         Assert.Matches("inter_ads_click: inter(.|\n)*interstitial shown", log);
     }
 
-    // Job 23: Share writes a real PNG, hands it to the share stand-in and holds the button for 2 s.
+    // Share writes a real PNG, hands it to the share stand-in and holds the button for 2 s.
     [Fact]
     public void ShareWritesPngAndHandsItOn()
     {
@@ -128,7 +128,7 @@ public class ServiceTests
         Assert.True(Play.Get<UnityEngine.UI.Button>("share_button").interactable);
     }
 
-    // Job 23: the achievements text counts completed quests; the vaccine counts come from the world.
+    // The achievements text counts completed quests; the vaccine counts come from the world.
     [Fact]
     public void AchievementsText()
     {
@@ -143,7 +143,7 @@ public class ServiceTests
         Assert.Equal("4", s.vaccine_progress[0].text);
     }
 
-    // Job 23: the service's key1 switches the Android progress button, key2 the iOS one and the redeem button.
+    // The service's key1 switches the Android progress button, key2 the iOS one and the redeem button.
     [Fact]
     public void ShareAndRedeemSwitchesFromService()
     {
@@ -160,7 +160,7 @@ public class ServiceTests
         }
     }
 
-    // Job 24: the fifth rating event opens the prompt (and restarts the count); rate or feedback thank and stop it for good.
+    // The fifth rating event opens the prompt (and restarts the count); rate or feedback thank and stop it for good.
     [Fact]
     public void RatingPrompt()
     {
@@ -190,7 +190,7 @@ public class ServiceTests
         Assert.True(top.thankSupportUI.gameObject.activeSelf);
     }
 
-    // Job 24: the rate panel's link opens the link panel, whose button pays 50 diamonds once rated; the close buttons close.
+    // The rate panel's link opens the link panel, whose button pays 50 diamonds once rated; the close buttons close.
     [Fact]
     public void RateLinkPaysAndPanelsClose()
     {

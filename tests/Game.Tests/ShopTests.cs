@@ -1,5 +1,5 @@
-// Shops, carts, junk shop, teleports, NPC trades and the dice game (issue 8, jobs 11, 12, 13, 16, 17), sent to
-// store_stats as the shop buttons' onClick does.
+// Shops, carts, junk shop, teleports, NPC trades and the dice game, sent to store_stats
+// as the shop buttons' onClick does.
 using System;
 using System.IO;
 using System.Linq;
@@ -26,7 +26,7 @@ public class ShopTests
         return gs;
     }
 
-    // job 11: the test money button pays in; each shop sells its selected item into the next pocket slot for its price
+    // The test money button pays in; each shop sells its selected item into the next pocket slot for its price
     [Fact]
     public void Each_shop_sells_the_selected_item_into_the_pocket()
     {
@@ -74,7 +74,7 @@ public class ShopTests
         Assert.Equal(1000000 - 30 * 300, W.gold);
     }
 
-    // job 11: the pub's drink (item 28's price) heals 10 up to the HP limit
+    // The pub's drink (item 28's price) heals 10 up to the HP limit
     [Fact]
     public void Pub_drink_heals_for_its_price()
     {
@@ -92,7 +92,7 @@ public class ShopTests
         Assert.Equal(120f, W.player_HP);
     }
 
-    // job 11: carts are bought with gold or diamonds (by their table), taken into use, switched back for free, and kept
+    // Carts are bought with gold or diamonds (by their table), taken into use, switched back for free, and kept
     [Fact]
     public void Carts_are_bought_with_gold_or_diamonds_and_switched()
     {
@@ -128,7 +128,7 @@ public class ShopTests
         Assert.Equal((1, 1, 1, 0), (W.use_cart, gs._all_stats.cart_arr[1].get, gs._all_stats.cart_arr[3].get, gs._all_stats.cart_arr[2].get));
     }
 
-    // job 12: the junk shop buys the whole inventory at its sale value and empties it
+    // The junk shop buys the whole inventory at its sale value and empties it
     [Fact]
     public void Junk_shop_sells_all()
     {
@@ -168,7 +168,7 @@ public class ShopTests
         Assert.Equal(110 * 3 + (60 * 2 + 65) * 3, W.gold);
     }
 
-    // job 13: a map teleport costs a diamond, the home teleport 1000 gold; each puts the player on its spot
+    // A map teleport costs a diamond, the home teleport 1000 gold; each puts the player on its spot
     [Fact]
     public void Teleports_move_the_player()
     {
@@ -227,7 +227,7 @@ public class ShopTests
         Assert.Equal(5, W.playerGPS);
     }
 
-    // job 16: NPC trades and exchanges swap gold, diamonds and drug by their fixed rates, or refuse without them
+    // NPC trades and exchanges swap gold, diamonds and drug by their fixed rates, or refuse without them
     [Fact]
     public void Npc_trades_and_exchanges_swap_money()
     {
@@ -298,7 +298,7 @@ public class ShopTests
         Assert.True(Said(30));
     }
 
-    // job 16: the fever trade takes item 9 from the pocket and starts fever time, not twice at once
+    // The fever trade takes item 9 from the pocket and starts fever time, not twice at once
     [Fact]
     public void Fever_trade()
     {
@@ -317,7 +317,7 @@ public class ShopTests
         Assert.False(W.IsInFever);
     }
 
-    // job 17: buy_cookie opens the dice game; its state exit wins or loses the selected stake by the roll shown
+    // buy_cookie opens the dice game; its state exit wins or loses the selected stake by the roll shown
     [Fact]
     public void Dice_game_pays_by_the_roll()
     {

@@ -1,4 +1,4 @@
-// Tests of the title scene (issue 8, jobs 1-6): start-up, start button, story intro, popups, privacy, cross promotion.
+// Tests of the title scene: start-up, start button, story intro, popups, privacy, cross promotion.
 using System;
 using System.Globalization;
 using System.IO;
@@ -27,7 +27,7 @@ public class TitleTests
 
     static int[] Panels() => Enumerable.Range(0, 12).Where(i => Intro.intro[i].activeSelf).ToArray();
 
-    // Job 1: Start loads the saved settings, marks language 1 (saved back), mutes music and effects; a Traditional device picks Traditional.
+    // Start loads the saved settings, marks language 1 (saved back), mutes music and effects; a Traditional device picks Traditional.
     [Fact]
     public void StartUpLoadsSettingsAndDeviceLanguage()
     {
@@ -47,7 +47,7 @@ public class TitleTests
         Assert.Equal(new[] { "fanlist00", "fanlist01" }, new[] { "imageList00", "imageList01" }.Select(n => Play.Get<Image>(n).sprite.name));
     }
 
-    // Job 1: with nothing saved the sound stays on and every other device language (English here) falls back to Simplified.
+    // With nothing saved the sound stays on and every other device language (English here) falls back to Simplified.
     [Fact]
     public void StartUpDefaultsAndSimplifiedFallback()
     {
@@ -70,7 +70,7 @@ public class TitleTests
         Assert.Null(Play.Get<Image>("imageList00").sprite);
     }
 
-    // Job 2: the stand-in refuses the signature, so the start button alerts; its confirm opens the page, quits and closes.
+    // The stand-in refuses the signature, so the start button alerts; its confirm opens the page, quits and closes.
     // A switches file with key1 OFF does not pass the check: it is asked for all the same.
     [Fact]
     public void StartWithRefusedSignatureAlertsAndQuits()
@@ -86,7 +86,7 @@ public class TitleTests
         Assert.Throws<ArgumentException>(() => Play.Find("PopoutAlert"));
     }
 
-    // Job 2, behind the check (CheckState 1 set after it has answered): the button opens the privacy window until agreed,
+    // Behind the check (CheckState 1 set after it has answered): the button opens the privacy window until agreed,
     // then the story intro on the first play, then (tutorial begun) the loading popup and scene 1.
     [Fact]
     public void StartByPrivacyAndFirstPlay()
@@ -108,7 +108,7 @@ public class TitleTests
         Assert.Throws<ArgumentException>(() => Play.Find("intro"));
     }
 
-    // Job 2's check: when the service cannot be reached, the signature check's network error lets the game start (no network
+    // The startup check: when the service cannot be reached, the signature check's network error lets the game start (no network
     // needed) as the version 1.0.0 is not below the minimum 1.0.0.
     [Fact]
     public void CheckPassesWhenServiceUnreachable()
@@ -120,7 +120,7 @@ public class TitleTests
         Assert.Equal(1, ZalrelixNetworkCheck.CheckState);
     }
 
-    // Job 3: the story intro starts with the cover slide, steps forward one panel a press (the button locked meanwhile) and
+    // The story intro starts with the cover slide, steps forward one panel a press (the button locked meanwhile) and
     // back at once (not before the first); the next press on the last panel loads scene 1.
     [Fact]
     public void StoryIntroNextBackAndEnd()
@@ -152,7 +152,7 @@ public class TitleTests
         Assert.NotNull(Play.Find("GameScript"));
     }
 
-    // Job 4: the language popup marks and saves the choice (open, select and close sounds), other games and the store link
+    // The language popup marks and saves the choice (open, select and close sounds), other games and the store link
     // (only store 0 has one), and the save reset clears the settings for the next start.
     [Fact]
     public void TitlePopupsAndSaveReset()
@@ -185,7 +185,7 @@ public class TitleTests
         Assert.Equal(1f, Intro.sound_object.GetComponent<AudioSource>().volume);
     }
 
-    // Job 5: the privacy window opens with its scrollbars at the top and opens its two links; the first agreement saves it,
+    // The privacy window opens with its scrollbars at the top and opens its two links; the first agreement saves it,
     // closes the window and shows the cross promotion, a later one does not.
     [Fact]
     public void PrivacyWindowLinksAndAgree()
@@ -211,7 +211,7 @@ public class TitleTests
         Assert.False(LJCrossPromoPanel.instance.isShow);
     }
 
-    // Job 6: OppoMoreGame shows the promotion with the game paused, fading and sliding in; confirm hides it, resumes and opens the link.
+    // OppoMoreGame shows the promotion with the game paused, fading and sliding in; confirm hides it, resumes and opens the link.
     [Fact]
     public void CrossPromotionShowConfirmHide()
     {
@@ -234,7 +234,7 @@ public class TitleTests
         Assert.False(On("background") || On("window"));
     }
 
-    // Job 6: "no more" toggles its check and saved flag, kept for the next start; LogoEnd (the logo's end, about 1 s in)
+    // "No more" toggles its check and saved flag, kept for the next start; LogoEnd (the logo's end, about 1 s in)
     // shows the promotion only once privacy is agreed and "no more" is off, pausing the title and its check.
     [Fact]
     public void CrossPromotionNoMoreAndLogoEnd()
@@ -261,7 +261,7 @@ public class TitleTests
         Assert.False(LJCrossPromoPanel.instance.isShow);
     }
 
-    // Job 6: Tab does nothing while hidden, then moves the focus through the inputs and back to the first; Escape closes.
+    // Tab does nothing while hidden, then moves the focus through the inputs and back to the first; Escape closes.
     [Fact]
     public void CrossPromotionTabAndEscape()
     {

@@ -1,4 +1,4 @@
-// Job 20: the tutorial (Tutorial_script, tuto_object, the vaccine change for steps 4 and 5): steps in order, the rewards of steps 3 and 6, step 7's end and
+// The tutorial (Tutorial_script, tuto_object, the vaccine change for steps 4 and 5): steps in order, the rewards of steps 3 and 6, step 7's end and
 // the saved progress.
 using UnityEngine;
 using Xunit;

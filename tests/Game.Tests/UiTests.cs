@@ -1,4 +1,4 @@
-// Job 26: the UI helpers as the game scene (and the title's loading animation) place them.
+// The UI helpers as the game scene (and the title's loading animation) place them.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// The vaccine (issue 8, job 14): make_vaccine's price and refusals, the zombie change's result, and making it again
+// The vaccine: make_vaccine's price and refusals, the zombie change's result, and making it again
 // after a rewarded ad (AD_script, AdsManager and the ad stand-in), or the no-ad notice when none is filled.
 using Xunit;
 
@@ -19,7 +19,7 @@ public class VaccineTests
 
     static int Opened(GameScript gs, int group) => System.Array.FindAll(gs._all_stats.zombie_group_arr[group].zombie_group_arr, z => z.open == 1).Length;
 
-    // job 14: the vaccine costs its gold, drug and 400 generator; after the change one zombie of its group is opened and shown
+    // The vaccine costs its gold, drug and 400 generator; after the change one zombie of its group is opened and shown
     [Fact]
     public void Vaccine_changes_the_zombie_into_one_of_its_group()
     {
@@ -69,7 +69,7 @@ public class VaccineTests
         Assert.Equal((1000L, 100, 400f), (W.gold, W.drug, W.generator));
     }
 
-    // job 14: a rewarded ad makes the same vaccine again for free and closes the result panel; with no ad filled, the notice shows
+    // A rewarded ad makes the same vaccine again for free and closes the result panel; with no ad filled, the notice shows
     [Fact]
     public void Vaccine_again_after_a_rewarded_ad()
     {
