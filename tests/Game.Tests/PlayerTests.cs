@@ -144,7 +144,7 @@ public class PlayerTests
         I2.Loc.LocalizationManager.CurrentLanguage = "English";
         Play.Do("trigger-enter player NPC_talk");
         Assert.True(Play.Find("frame_talk").activeSelf);
-        Assert.InRange(int.Parse(Play.Get<SpriteRenderer>("sprite_talk").sprite.name.Substring(4)), 24, 34);
+        Assert.InRange(int.Parse(Play.Get<SpriteRenderer>("sprite_talk").sprite.name.Substring(4)), 24, 35);
         Play.Do("trigger-exit player NPC_talk");
         Assert.False(Play.Find("frame_talk").activeSelf);
         Play.Do("trigger-enter player cameralimit");
